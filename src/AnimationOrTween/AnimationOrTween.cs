@@ -1,0 +1,26 @@
+namespace AnimationOrTween
+{
+	/// <summary>
+	/// Signs match play direction: minus one reverses, one goes forward, zero toggles.
+	/// </summary>
+	public enum Direction
+	{
+		Reverse = -1,
+		Toggle = 0,
+		Forward = 1
+	}
+
+	public enum DisableCondition
+	{
+		DisableAfterReverse = -1,
+		DoNotDisable = 0,
+		DisableAfterForward = 1
+	}
+
+	public enum EnableCondition
+	{
+		DoNothing = 0,
+		EnableThenPlay,
+		IgnoreDisabledState
+	}
+}

@@ -1,0 +1,8 @@
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Web.Services;
+using System.Web.Services.Protocols;
+using System.Xml.Serialization;
+
+[GeneratedCode("wsdl", "4.0.30319.33440")]
+public delegate void HasUsedMailsCompletedEventHandler(object sender, AsyncCompletedEventArgs e);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Raised once the board stops moving.
+/// </summary>
+public delegate void OnBoardStabilize_delegate();

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Raised when the player cancels a payment.
+/// </summary>
+public delegate void OnPayCanceled();

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries the new sound level.
+/// </summary>
+public delegate void OnSoundChanged(float sound);

@@ -1,0 +1,93 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class PropLock : MonoBehaviour {
+
+	public GameObject[] goPropsEnable;
+	public GameObject[] goPropsDisable;
+	private int[] propUnlockLevel = new int[3];
+
+	public string Tips = "数组顺序：鱼钩、鱼饵、加时器.";
+
+	/// <summary>
+	/// 创建掉落道具使用
+	/// </summary>
+	/// <value>The instance.</value>
+    public static PropLock Instance { get; private set; }		//  创建掉落道具使用
+
+
+    public bool isPropBaitIsActive
+    {
+        get
+        {
+            return goPropsEnable[1].activeSelf;
+        }
+    }
+
+    public bool isPropTimerIsActive
+    {
+        get
+        {
+            return goPropsEnable[2].activeSelf;
+        }
+    }
+
+	void Awake(){
+		Instance = this;
+	}
+
+	/// <summary>
+	/// Yielding once delays setup by a frame, so it runs after every Awake and Start of the first
+	/// frame.
+	/// </summary>
+	IEnumerator Start () {
+		yield return 0;
+
+        propUnlockLevel[0] = LevelData.GetUnLockLevel(ItemType.Bait);
+        propUnlockLevel[1] = LevelData.GetUnLockLevel(ItemType.Hook);
+        propUnlockLevel[2] = LevelData.GetUnLockLevel(ItemType.Timer);
+
+        ItemType[] allowItems = Auxfun.gm.levelData.AllowedItems;
+		for (int i = 0; i < goPropsEnable.Length; i++) {
+
+			// Each button starts locked. A null allowed list leaves every button locked.
+			goPropsEnable[i].SetActive(false);
+			goPropsDisable[i].SetActive(true);
+			if (allowItems != null) {
+				for (int j = 0; j < allowItems.Length; j++) {
+					// Button i matches ItemType.Hook + i, so both arrays must follow that enum
+					// order from Hook.
+					if(allowItems[j] == (ItemType)(ItemType.Hook + i)){
+						goPropsEnable[i].SetActive(true);
+						goPropsDisable[i].SetActive(false);
+						break;
+					}
+				}
+			}
+		}
+
+		// This runs after the unlock loop, so the game mode hides slot 2 or slot 1 outright,
+		// whatever the level allows.
+		if (Auxfun.gm.levelData.GameMode == GameMode.MoveCount) {
+			goPropsEnable[2].SetActive(false);
+			goPropsDisable[2].SetActive(false);
+		}else if (Auxfun.gm.levelData.GameMode == GameMode.Time) {
+			goPropsEnable[1].SetActive(false);
+			goPropsDisable[1].SetActive(false);
+		}
+
+	}
+
+	public void DisableButtonClickMessage(GameObject sender){
+		for (int i = 0; i < goPropsDisable.Length; i++) {
+			if(goPropsDisable[i] == sender){
+				ItemType t = (ItemType)i;
+				// Only the first button equal to the sender shows the notice, for 1.5 seconds.
+				ContainerWidgets.Instance.CenterMessage(t.GetName() + "将在第"+propUnlockLevel[i]+"关解锁！",1.5f);
+                return;
+			}
+		}
+	}
+	
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Defaults to Prop when left unset.
+/// </summary>
+public enum PropOptionWhenFail
+{
+    Prop,
+    Diamond,
+    Money
+}
