@@ -1,7 +1,4 @@
 using UnityEngine;
-using Defines;
-using BundleManage.Version2;
-using Http;
 public class AndroidUnity : MonoBehaviour 
 {
 	public GameObject buttonQQ;

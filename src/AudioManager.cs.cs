@@ -16,6 +16,7 @@ public enum GameClip
     PlayerAttack, PlayerHurt,
     CommonSwop, CommonWarning, CommonClick,
     ScoreLevelEnd,
+    DazzleLight, Combo1, GameEnding, GameLoging, SkillSlashDown1, SkillSlashDown2,
 }
 
 public delegate void OnSoundChanged(float volume);

@@ -1,13 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public enum PayWay
-{
-    Onekey,
-    Alipay,
-    Mobilecard
-}
-
 /// <summary>
 /// Scene-level hub for pop-ups, windows, masks and effect toggles, reached through the static
 /// Instance.
@@ -339,7 +332,7 @@ public class ContainerWidgets : MonoBehaviour
         containerCenterMessage.Show(TitleItem.None, content, null, null, null, null, 0, true, true);
     }
 
-    public void CenterMessage(string content, float delay)
+    public void CenterMessage(string content, float delay = 1f)
     {
         if (containerCenterMessage.gameObject.activeSelf)
             return;
@@ -347,7 +340,7 @@ public class ContainerWidgets : MonoBehaviour
         containerCenterMessage.Show(TitleItem.None, content, null, null, null, null, delay, false);
     }
 
-    public void CenterMessageWithMask(string content, float delay)
+    public void CenterMessageWithMask(string content, float delay = 1f)
     {
         if (containerCenterMessage.gameObject.activeSelf)
             return;

@@ -60,7 +60,7 @@ public class DangerousPiece : Ordinarypiece
         {
             boming = false;
         }
-        if (gm.levelData.GameMode == GameMode.Step)
+        if (gm.levelData.GameMode == GameMode.Moves)
         {
             gp.bombTime--;
 

@@ -47,7 +47,7 @@ public class LevelData
         this.GameMode = gameMode;
         // The second item depends on the mode: Bait for move-limited levels, TimeCircle for timed
         // ones.
-        this.AllowedItems = new ItemType[] { ItemType.Hook,(gameMode==GameMode.Moves ?ItemType.Bait : ItemType.TimeCircle)};
+        this.AllowedItems = new ItemType[] { ItemType.Hook,(gameMode==GameMode.Moves ?ItemType.Bait : ItemType.Timer)};
         this.AllowedSkills = new SkillType[] { SkillType.FrostArrow, SkillType.FireArrow,SkillType.SlashDown};
         this.MovesOrTimeLimit = limit;
         this.MaxCountOfGuide = guide;
@@ -190,7 +190,7 @@ public class LevelData
             // Skips the item that does not fit the mode: Bait in timed levels and TimeCircle in
             // move-limited ones.
             if ((i == (int)ItemType.Bait && currentData.GameMode == GameMode.Time)
-                || (i == (int)ItemType.TimeCircle && currentData.GameMode == GameMode.Moves))
+                || (i == (int)ItemType.Timer && currentData.GameMode == GameMode.Moves))
             {
                 continue;
             }

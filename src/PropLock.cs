@@ -69,7 +69,7 @@ public class PropLock : MonoBehaviour {
 
 		// This runs after the unlock loop, so the game mode hides slot 2 or slot 1 outright,
 		// whatever the level allows.
-		if (Auxfun.gm.levelData.GameMode == GameMode.MoveCount) {
+		if (Auxfun.gm.levelData.GameMode == GameMode.Moves) {
 			goPropsEnable[2].SetActive(false);
 			goPropsDisable[2].SetActive(false);
 		}else if (Auxfun.gm.levelData.GameMode == GameMode.Time) {

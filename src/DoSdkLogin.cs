@@ -1,0 +1,7 @@
+using System.CodeDom.Compiler;
+using System.Web.Services;
+using System.Web.Services.Protocols;
+using System.Xml.Serialization;
+
+[GeneratedCode("wsdl", "4.0.30319.33440")]
+public delegate void DoSdkLoginCompletedEventHandler(object sender, DoSdkLoginCompletedEventArgs e);

@@ -1,6 +1,0 @@
-using UnityEngine;
-
-/// <summary>
-/// Carries the new sound level.
-/// </summary>
-public delegate void OnSoundChanged(float sound);

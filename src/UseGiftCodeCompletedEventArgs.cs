@@ -1,0 +1,27 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+
+[GeneratedCode("wsdl", "4.0.30319.33440")]
+[DebuggerStepThrough]
+[DesignerCategory("code")]
+public class UseGiftCodeCompletedEventArgs : AsyncCompletedEventArgs
+{
+	private object[] results;
+
+	public int Result
+	{
+		get
+		{
+			RaiseExceptionIfNecessary();
+			return (int)results[0];
+		}
+	}
+
+	internal UseGiftCodeCompletedEventArgs(object[] results, Exception exception, bool cancelled, object userState)
+		: base(exception, cancelled, userState)
+	{
+		this.results = results;
+	}
+}
