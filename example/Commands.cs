@@ -10,7 +10,7 @@ public static class Commands
 {
     public const string Help =
         "click PATH | press PATH | drag PATH | swipe X Y left|right|up|down | tap X Y | type PATH TEXT\n" +
-        "gui BUTTON-TEXT | guitype LABEL TEXT | wait SECONDS | show | quit";
+        "gui BUTTON-TEXT | guitype LABEL TEXT | scene NAME | wait SECONDS | show | quit";
 
     /// <summary>Runs one command line and returns what it prints.</summary>
     public static string Execute(string line)
@@ -33,6 +33,7 @@ public static class Commands
                 case "tap": Engine.Send(Cell(int.Parse(w[1]), int.Parse(w[2])).gameObject, "OnClick"); break;
                 case "gui": Engine.PressGUI(line.Trim().Substring(4)); break;
                 case "guitype": Engine.TypeGUI(w[1], w.Length > 2 ? w[2] : ""); break;
+                case "scene": Engine.LoadScene(w[1]); break;
                 case "wait": Engine.Run(float.Parse(w[1], CultureInfo.InvariantCulture), true); return "";
                 case "show": return Show();
                 default: return Help;

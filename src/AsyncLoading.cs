@@ -4,6 +4,13 @@ using System.Collections.Generic;
 
 public class AsyncLoading : MonoBehaviour
 {
+    public static AsyncLoading Instance;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
     public void AsyncLoad(string sceneName)
     {
         throw new System.NotImplementedException();
@@ -11,18 +18,16 @@ public class AsyncLoading : MonoBehaviour
 
     public void Hide()
     {
-        throw new System.NotImplementedException();
+        Debug.Log("AsyncLoading hidden");
     }
-
-    public static AsyncLoading Instance;
 
     public void SetLabel(string label)
     {
-        throw new System.NotImplementedException();
+        Debug.Log("AsyncLoading: " + label);
     }
 
     public void Show(string label)
     {
-        throw new System.NotImplementedException();
+        Debug.Log("AsyncLoading: " + label);
     }
 }

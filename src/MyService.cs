@@ -7,12 +7,13 @@ using ClientUse;
 using LitJson;
 
 public class MyService : MonoBehaviour {
+	public static string ServerUrl = "http://webservice.game-backend.example/match";
 	public static MyService Instance{
 		get{
 			if(webService == null)
 			{
 				webService = new Service1();
-				string url = "http://webservice.game-backend.example/match";
+				string url = ServerUrl;
 				webService.Url = url + "/Service1.asmx";	
 			}
 			if(myService == null)
@@ -206,6 +207,7 @@ public class MyService : MonoBehaviour {
 			//userName
 			string userName = string.Empty;
 			CreateUserNameAndPassword(out userName, out password);
+			password_auto = password;
 			
 			//store suggestion
 			this.suggestion = suggestion;

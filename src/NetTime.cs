@@ -9,6 +9,7 @@ public class NetTime : MonoBehaviour
 
     public static NetTime Instance;//物件
 
+    [SerializeField]
     string url = "http://www.beijing-time.org/time.asp";//时间服务器页面
     float maxGettingTime = 3;//超时时间
 

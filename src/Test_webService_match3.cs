@@ -42,7 +42,7 @@ public class Test_webService_match3 : MonoBehaviour {
 		if(service == null)
 		{
 			service = new Service1();
-			string url = "http://webservice.game-backend.example/match";
+			string url = MyService.ServerUrl;
 			service.Url = url + "/Service1.asmx";
 		}
 	}
