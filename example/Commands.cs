@@ -18,20 +18,21 @@ public static class Commands
         string[] w = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0)
             return "";
+        string rest = line.Trim().Substring(w[0].Length).Trim(), text;
         try
         {
             switch (w[0])
             {
-                case "click": Engine.Send(Need(w[1]), "OnClick"); break;
-                case "press": Engine.Send(Need(w[1]), "OnPress", true); Engine.Send(Need(w[1]), "OnPress", false); break;
-                case "drag": Engine.Send(Need(w[1]), "OnDrag", Vector2.zero); break;
-                case "type": Need(w[1]).GetComponent<UIInput>().value = w.Length > 2 ? w[2] : ""; break;
+                case "click": Engine.Send(Need(rest, out text), "OnClick"); break;
+                case "press": Engine.Send(Need(rest, out text), "OnPress", true); Engine.Send(Need(rest, out text), "OnPress", false); break;
+                case "drag": Engine.Send(Need(rest, out text), "OnDrag", Vector2.zero); break;
+                case "type": Need(rest, out text).GetComponent<UIInput>().value = text; break;
                 case "swipe":
                     string[] xyd = w[2].Split(' ');
                     Swipe(Cell(int.Parse(w[1]), int.Parse(xyd[0])), xyd[1]);
                     break;
                 case "tap": Engine.Send(Cell(int.Parse(w[1]), int.Parse(w[2])).gameObject, "OnClick"); break;
-                case "gui": Engine.PressGUI(line.Trim().Substring(4)); break;
+                case "gui": Engine.PressGUI(rest); break;
                 case "guitype": Engine.TypeGUI(w[1], w.Length > 2 ? w[2] : ""); break;
                 case "scene": Engine.LoadScene(w[1]); break;
                 case "wait": Engine.Run(float.Parse(w[1], CultureInfo.InvariantCulture), true); return "";
@@ -47,12 +48,20 @@ public static class Commands
         return "ok";
     }
 
-    static GameObject Need(string path)
+    /// <summary>The object at the longest path (names may hold spaces) that the words begin with; the words after it are the text.</summary>
+    static GameObject Need(string words, out string text)
     {
-        GameObject go = Engine.Find(path);
-        if (go == null)
-            throw new ArgumentException("no object " + path);
-        return go;
+        string[] w = words.Split(' ');
+        for (int n = w.Length; n > 0; n--)
+        {
+            GameObject go = Engine.Find(string.Join(" ", w, 0, n));
+            if (go != null)
+            {
+                text = string.Join(" ", w, n, w.Length - n);
+                return go;
+            }
+        }
+        throw new ArgumentException("no object " + words);
     }
 
     /// <summary>The Block of a board cell (x column, y row).</summary>

@@ -1,22 +1,14 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
+/// <summary>
+/// The shared references that the game's components set when they wake.
+/// </summary>
 public static class Auxfun
 {
     public static GameManager gm;
-
     public static propsManger pm;
-
     public static UiMqnger uim;
-
-    public static WidgetBuy wb;
-
     public static SpecialWinCondition wc;
-
-    public static WidgetLose wl;
-
-    public static WidgetSetup ws;
-
     public static WidgetWin ww;
+    public static WidgetLose wl;
+    public static WidgetBuy wb;
+    public static WidgetSetup ws;
 }

@@ -1,8 +1,3 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
 public class BasicPanel : PanelDefinition
 {
-
 }

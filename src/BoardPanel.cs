@@ -1,14 +1,15 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
+/// <summary>
+/// The panel under a cell. durability counts the hits a locked panel takes beyond the first; it
+/// breaks below 0.
+/// </summary>
 public class BoardPanel
 {
-    public BoardPanel(PanelDefinition pnd, int durability, Board master)
-    {
-    }
-
+    public PanelDefinition pnd;
     public int durability;
 
-    public PanelDefinition pnd;
+    public BoardPanel(PanelDefinition pnd, int durability, Board master)
+    {
+        this.pnd = pnd;
+        this.durability = durability;
+    }
 }

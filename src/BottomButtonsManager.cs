@@ -1,8 +1,9 @@
 using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
 
+/// <summary>
+/// The level map's bottom bar (share, first charge, star award), which its FreshableButtons point
+/// at. Their SetDirty tells it nothing (an empty method in the first commit), so it holds no state.
+/// </summary>
 public class BottomButtonsManager : MonoBehaviour
 {
-
 }

@@ -1,7 +1,6 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
+/// <summary>
+/// The level being played (0 for level 1).
+/// </summary>
 public static class CheckpointManger
 {
     public static int curryPoint;

@@ -1,5 +1,4 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
+/// <summary>
+/// The level start dialog's Start: the index of the skill chosen, -1 for none.
+/// </summary>
 public delegate void EventSkillSelected(int skill);

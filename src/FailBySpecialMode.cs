@@ -1,7 +1,6 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
+/// <summary>
+/// What ended a level other than running out of moves or time.
+/// </summary>
 public enum FailBySpecialMode
 {
     Bomb, Insect, Virus

@@ -1,35 +1,31 @@
 using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
 
+/// <summary>
+/// A fish or a treasure on the board: its kind (pd), its colour or treasure type (slotNum) and its
+/// object.
+/// </summary>
 public class GamePiece
 {
-    public float bombTime;
-
-    public bool del;
-
+    public PieceDefinition pd;
+    public int slotNum;
+    public Board master;
+    public GameObject thisPiece;
+    public Vector3 position;
+    public UILabel PieceLabel;
     public GameObject effect;
-
+    public float bombTime;
+    public bool PlayerHadMove;
     public bool isCreat;
-
+    public bool del;
     public bool isCreatEffect;
 
-    public Board master;
-
-    public PieceDefinition pd;
-
-    public UILabel PieceLabel;
-
-    public bool PlayerHadMove;
-
-    public Vector3 position;
-
+    /// <summary>
+    /// Takes the piece off the board with no score and no goal counted.
+    /// </summary>
     public void removePiece()
     {
-        throw new System.NotImplementedException();
+        if (master.piece == this)
+            master.piece = null;
+        Object.Destroy(thisPiece);
     }
-
-    public int slotNum;
-
-    public GameObject thisPiece;
 }

@@ -1,8 +1,10 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
+/// <summary>
+/// Ice: its fish stays in place; a hit cracks the ice, and the Locked goal counts when it breaks.
+/// </summary>
 public class LockedPanel : PanelDefinition
 {
-
+    public override bool isSwitchable(BoardPanel bp)
+    {
+        return false;
+    }
 }

@@ -1,8 +1,10 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
+/// <summary>
+/// A plain fish: destroying it counts its colour's Fish goal.
+/// </summary>
 public class NormalPiece : PieceDefinition
 {
-
+    public override void onPieceDestroyed(GamePiece gp)
+    {
+        wc.ClearOrCollect((WinRequirement)((int)WinRequirement.FishBlue << gp.slotNum));
+    }
 }

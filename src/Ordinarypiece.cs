@@ -1,10 +1,6 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
+/// <summary>
+/// Base of the coloured fish with a goal of their own (bomb fish, bubble fish).
+/// </summary>
 public class Ordinarypiece : PieceDefinition
 {
-    public Ordinarypiece()
-    {
-    }
 }

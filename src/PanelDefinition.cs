@@ -1,11 +1,12 @@
 using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
 
 public class PanelDefinition : MonoBehaviour
 {
+    /// <summary>
+    /// Whether the piece on the panel may be swapped and may flow.
+    /// </summary>
     public virtual bool isSwitchable(BoardPanel bp)
     {
-        throw new System.NotImplementedException();
+        return true;
     }
 }

@@ -1,11 +1,15 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
+/// <summary>
+/// The skill chosen in the level start dialog, for the level that loads next.
+/// </summary>
 public static class SkillSelect
 {
+    /// <summary>
+    /// A SkillType index; -1 when no skill was chosen.
+    /// </summary>
+    public static int ActivedSkill = -1;
+
     public static void ActivedSkillType(int skill)
     {
-        throw new System.NotImplementedException();
+        ActivedSkill = skill;
     }
 }

@@ -1,14 +1,14 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
-public class TweenFlowWater : MonoBehaviour
+/// <summary>
+/// TweenMask's flowing water: its refraction power rises to maxpower when shown and falls to 0.
+/// </summary>
+public class TweenFlowWater : TweenSprite
 {
-    public float duration;
-
     public float maxpower;
 
-    public OnComplete onComplete;
+    public float power;
 
-    public bool show;
+    protected override void Apply(float f)
+    {
+        power = maxpower * f;
+    }
 }

@@ -1,16 +1,19 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
-public class TweenIce : MonoBehaviour
+/// <summary>
+/// TweenMask's ice: its refraction power and its alpha rise to maxpower and maxalpha when shown.
+/// </summary>
+public class TweenIce : TweenSprite
 {
-    public float duration;
+    public float maxpower;
 
     public float maxalpha;
 
-    public float maxpower;
+    public float power;
 
-    public OnComplete onComplete;
-
-    public bool show;
+    protected override void Apply(float f)
+    {
+        power = maxpower * f;
+        UIWidget widget = GetComponent<UIWidget>();
+        if (widget)
+            widget.alpha = maxalpha * f;
+    }
 }

@@ -1,8 +1,16 @@
 using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
 
+/// <summary>
+/// The level lost: its score; its buttons go to the map or replay through WidgetSetup.
+/// </summary>
 public class WidgetLose : WidgetWindowBase
 {
+    [SerializeField]
+    UILabel labelScore;
 
+    public override void Show()
+    {
+        labelScore.text = Auxfun.gm.score.ToString();
+        base.Show();
+    }
 }

@@ -4,6 +4,12 @@ using System.Collections.Generic;
 
 public class WidgetShop : MonoBehaviour
 {
+    /// <summary>
+    /// The shop's tabs: 0 items, 1 diamonds, 2 package.
+    /// </summary>
+    [SerializeField]
+    GameObject[] pages = new GameObject[0];
+
     public void SetIndex0()
     {
         throw new System.NotImplementedException();
@@ -11,7 +17,8 @@ public class WidgetShop : MonoBehaviour
 
     public void SetIndex1()
     {
-        throw new System.NotImplementedException();
+        for (int i = 0; i < pages.Length; i++)
+            pages[i].SetActive(i == 1);
     }
 
     public void SetIndex2()

@@ -1,8 +1,20 @@
 using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
 
+/// <summary>
+/// The level won: its stars and score; its buttons go to the map or replay through WidgetSetup.
+/// </summary>
 public class WidgetWin : WidgetWindowBase
 {
+    [SerializeField]
+    UILabel labelStars;
+    [SerializeField]
+    UILabel labelScore;
 
+    public override void Show()
+    {
+        int stars = Progress.Instance.pointStar;
+        labelStars.text = new string('★', stars) + new string('☆', 3 - stars);
+        labelScore.text = Auxfun.gm.score.ToString();
+        base.Show();
+    }
 }

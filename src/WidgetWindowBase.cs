@@ -1,30 +1,44 @@
 using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
 
+/// <summary>
+/// A window shown and hidden with its TweenScale; the tween's object is active while shown.
+/// </summary>
 public class WidgetWindowBase : MonoBehaviour
 {
-    protected virtual void Awake()
-    {
-        throw new System.NotImplementedException();
-    }
-
-    public virtual void Hide()
-    {
-        throw new System.NotImplementedException();
-    }
-
+    public TweenScale tweenscale;
+    /// <summary>
+    /// True while shown.
+    /// </summary>
     public bool isSure;
 
-    public virtual void Show()
+    protected virtual void Awake()
     {
-        throw new System.NotImplementedException();
+        if (!tweenscale)
+            tweenscale = GetComponent<TweenScale>();
     }
 
     protected virtual void Start()
     {
-        throw new System.NotImplementedException();
     }
 
-    public TweenScale tweenscale;
+    public virtual void Show()
+    {
+        tweenscale.gameObject.SetActive(true);
+        tweenscale.onFinished.Clear();
+        tweenscale.PlayForward();
+        isSure = true;
+    }
+
+    public virtual void Hide()
+    {
+        isSure = false;
+        tweenscale.AddOnFinished(new EventDelegate(this, "OnHidden"));
+        tweenscale.PlayReverse();
+    }
+
+    void OnHidden()
+    {
+        if (!isSure)
+            tweenscale.gameObject.SetActive(false);
+    }
 }

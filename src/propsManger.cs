@@ -4,6 +4,11 @@ using System.Collections.Generic;
 
 public class propsManger : MonoBehaviour
 {
+    void Awake()
+    {
+        Auxfun.pm = this;
+    }
+
     public props[] allprops;
 
     public int magical;

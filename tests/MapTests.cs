@@ -1,0 +1,339 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityHost;
+using Xunit;
+
+/// <summary>From launch to the level map and its level start dialog, hearts, settings and bottom buttons, through the real scenes.</summary>
+public class MapTests : IDisposable
+{
+    const string Start = "UI/Anchor/LevelStart";
+    string dir = Harness.NewDataFolder();
+    readonly List<string> output = new List<string>();
+    Server server;
+    string url = "http://127.0.0.1:9";
+
+    public MapTests()
+    {
+        Engine.Output = output.Add;
+    }
+
+    public void Dispose()
+    {
+        Engine.Output = Console.WriteLine;
+        Engine.FixedDeltaTime = 0.05f;
+        if (server != null)
+            server.Stop();
+    }
+
+    /// <summary>A new start of the program on the same data folder (prefs set first), on to the map.</summary>
+    void Launch(Action prefs = null, bool online = false)
+    {
+        if (online && server == null)
+            url = "http://127.0.0.1:" + (server = new Server()).Start(0);
+        Harness.Restart(dir, url);
+        if (prefs != null)
+            prefs();
+        Engine.LoadScene("start");
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "main", 10, online));
+        Engine.Run(1, online);
+    }
+
+    void NoErrors()
+    {
+        Assert.DoesNotContain(output, o => o.Contains("Exception") || o.StartsWith("Error"));
+    }
+
+    static void Do(string command)
+    {
+        Assert.Equal("ok", Commands.Execute(command));
+    }
+
+    static bool Active(string path)
+    {
+        return Engine.Find(path).activeInHierarchy;
+    }
+
+    static string Text(string path)
+    {
+        return Engine.Find(path).GetComponent<UILabel>().text;
+    }
+
+    static LevelBubble Bubble(int level)
+    {
+        return Engine.Find("Map/Bubbles").GetComponentsInChildren<LevelBubble>(true).First(b => b.Level == level);
+    }
+
+    static void Open(int level)
+    {
+        Engine.Send(Bubble(level).gameObject, "OnClick");
+        Engine.Run(0.5f);
+    }
+
+    static string[] BubbleLabels()
+    {
+        return Enumerable.Range(0, 5).Select(i => Bubble(i).label.gameObject.activeSelf ? Bubble(i).label.text : "locked").ToArray();
+    }
+
+    [Fact]
+    public void Launch_plays_the_logo_then_loads_the_map_under_the_loading_screen()
+    {
+        Harness.Restart(dir, url);
+        Engine.LoadScene("start");
+        Engine.Step();
+        Assert.NotNull(AudioManager.Instance);
+        Assert.True(File.Exists(Path.Combine(dir, "LevelData_005.txt")));
+        Engine.Run(0.2f);
+        Assert.True(Active("UI Root/Logo"));
+        Assert.True(Engine.RunUntil(() => Active("AsyncLoading/Window"), 10));
+        Assert.Equal("start", Application.loadedLevelName);
+        Assert.Equal("加载中...", Text("AsyncLoading/Window/Label"));
+        Assert.Contains(Text("AsyncLoading/Window/Tip"), File.ReadAllText(Path.Combine(dir, "LoadingTips.txt")));
+        Engine.Run(0.5f);
+        Assert.Equal("main", Application.loadedLevelName);
+        Assert.False(Active("AsyncLoading/Window"));
+        Assert.NotNull(AudioManager.Instance);
+
+        // Five levels: the first open, the others locked; the wave on the first.
+        Engine.Run(1);
+        Assert.Equal(new[] { "1", "locked", "locked", "locked", "locked" }, BubbleLabels());
+        Assert.True(Bubble(1).locker.activeSelf);
+        Assert.Equal(Bubble(0).transform, Engine.Find("Map/Bubbles").GetComponentInChildren<BubbleWave>().transform.parent);
+        Assert.Equal(8, Engine.Find("Map/Flotages").transform.childCount);
+        NoErrors();
+    }
+
+    [Fact]
+    public void Level_update_shows_its_progress_on_the_loading_screen()
+    {
+        Launch(online: true);
+        List<string> labels = new List<string>();
+        Engine.LoadScene("start");
+        Assert.True(Engine.RunUntil(() =>
+        {
+            labels.Add(Active("AsyncLoading/Window") ? Text("AsyncLoading/Window/Label") : "");
+            return Application.loadedLevelName == "main";
+        }, 15, true));
+        Assert.Contains("更新数据(50%)", labels);
+        Assert.Contains("更新数据(100%)", labels);
+        Assert.Contains("\"Version\":2", File.ReadAllText(Path.Combine(dir, "LevelInfo.txt")));
+    }
+
+    [Fact]
+    public void Open_bubbles_show_the_level_start_dialog_and_locked_ones_do_nothing()
+    {
+        Launch();
+        Open(1);
+        Assert.False(Active(Start));
+        Open(0);
+        Assert.True(Active(Start));
+        Assert.Equal("第1关", Text(Start + "/Title"));
+        Assert.Equal("步数：20", Text(Start + "/Mode"));
+        Assert.Equal(new[] { "1000", "2000", "3000" }, Enumerable.Range(0, 3).Select(i => Text(Start + "/Score" + i)));
+        Assert.Equal(2, Engine.Find(Start + "/Targets").transform.childCount);
+        Assert.True(Active(Start + "/Skill0/Enable"));
+        Assert.Equal("第3关解锁", Text(Start + "/Skill1/Unable/Unlock"));
+        Do("click " + Start + "/Skill0/Enable");
+        Assert.True(Active(Start + "/Skill0/Selected"));
+        Do("click " + Start + "/Close");
+        Assert.False(Active(Start));
+        Assert.Equal(1, PlayerPrefs.GetInt(WidgetLevelStart.lastSelectedSkillKey));
+
+        // Stars played: their bubbles show them, the next level opens, the dialog lights its stars.
+        // The camera moves up to the current level (as far as the top of the map).
+        UiMqnger.data.pointstars.AddRange(new[] { 3, 1, 2, 1 });
+        UiMqnger.data.Save();
+        Engine.LoadScene("main");
+        Engine.Run(2);
+        Assert.Equal(new[] { "1", "2", "3", "4", "5" }, BubbleLabels());
+        Assert.Equal(new[] { true, true, true, false, false }, Bubble(0).stars.Select(s => s.activeSelf));
+        Assert.Equal(new[] { true, false, false, false, false }, Bubble(1).stars.Select(s => s.activeSelf));
+        Assert.Equal(Bubble(4).transform, Engine.Find("Map/Bubbles").GetComponentInChildren<BubbleWave>().transform.parent);
+        Assert.InRange(Engine.Find("Map/Camera").transform.localPosition.y, 900 - 960 + 256 - 10, 900 - 960 + 256 + 10);
+        Open(1);
+        Assert.Equal("第2关", Text(Start + "/Title"));
+        Assert.StartsWith("时间：", Text(Start + "/Mode"));
+        Assert.Equal(new[] { "xingxing_01", "xingxing_00", "xingxing_00" }, Enumerable.Range(0, 3).Select(i => Engine.Find(Start + "/Star" + i).GetComponent<UISprite>().spriteName));
+        NoErrors();
+    }
+
+    [Fact]
+    public void Start_takes_a_heart_to_the_level_else_sells_one_for_5_diamonds_or_opens_the_store()
+    {
+        Launch();
+        Open(0);
+        Do("click " + Start + "/Skill0/Enable");
+        Do("click " + Start + "/Start");
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == LevelBubble.sceneName, 2));
+        Assert.Equal(0, SkillSelect.ActivedSkill);
+        Assert.Equal(0, CheckpointManger.curryPoint);
+
+        foreach (int money in new[] { 5, 0 })
+        {
+            Launch(() => PlayerPrefs.SetInt("RedHeatCount", 0));
+            UiMqnger.data.money = money;
+            Open(0);
+            Do("click " + Start + "/Start");
+            Assert.True(Active("UI/Anchor/CenterMessage"));
+            Assert.Contains(money == 5 ? "5个钻石买颗" : "要进入商城吗", Text("UI/Anchor/CenterMessage/Content"));
+            Do("click UI/Anchor/CenterMessage/Sure");
+            Engine.Run(0.5f);
+            if (money == 5)
+            {
+                Assert.Equal(LevelBubble.sceneName, Application.loadedLevelName);
+                Assert.Equal(0, UiMqnger.data.money);
+                Assert.Equal(1, RedHeart.Instance.Count);
+            }
+            else
+            {
+                Assert.True(Active("UI/Anchor/Store/Shop/Diamonds"));
+                Assert.False(Active("UI/Anchor/Store/Shop/Items"));
+                Do("click UI/Anchor/Store/Close");
+                Assert.True(Active(Start));
+            }
+        }
+        NoErrors();
+    }
+
+    [Fact]
+    public void Hearts_come_back_with_the_timer_and_with_the_network_time()
+    {
+        // Offline the timer goes on from the time left at the last quit.
+        Launch(() =>
+        {
+            PlayerPrefs.SetInt("RedHeatCount", 3);
+            PlayerPrefs.SetInt("LastTimeLeft", 2);
+        });
+        Assert.Equal("3", Text("UI/Top/Hearts/Count"));
+        Assert.True(Engine.RunUntil(() => RedHeart.Instance.Count == 4, 10));
+        Engine.Run(1.5f);
+        Assert.StartsWith("29:5", Text("UI/Top/Hearts/TimeLeft"));
+
+        // The network time counts the hearts grown since the last one (30 minutes each).
+        Launch(() =>
+        {
+            PlayerPrefs.SetInt("RedHeatCount", 2);
+            PlayerPrefs.SetString("LastIncreaseTime", DateTime.Now.AddMinutes(-60.5).ToString());
+        }, true);
+        Assert.True(Engine.RunUntil(() => RedHeart.Instance.Count == 4, 10, true));
+        Assert.StartsWith("29:", Text("UI/Top/Hearts/TimeLeft"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void Return_and_restart_in_a_level_cost_a_heart_and_the_map_reopens_the_level()
+    {
+        Launch();
+        Open(0);
+        Do("click " + Start + "/Start");
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == LevelBubble.sceneName, 2));
+        foreach (string button in new[] { "Restart", "Return" })
+        {
+            GameObject level = Engine.Find("GameManager");
+            Engine.Run(1);
+            Engine.Click("UI Root/HUD/Pause");
+            Engine.Run(0.5f);
+            Engine.Click("UI Root/ContainerWidgets/WidgetSetup/Panel/" + button);
+            Assert.True(Engine.RunUntil(() => !level, 2));
+        }
+        Engine.Run(1);
+        Assert.Equal("main", Application.loadedLevelName);
+        Assert.Equal(3, RedHeart.Instance.Count);
+        Assert.True(Active(Start));
+        Assert.Equal("第1关", Text(Start + "/Title"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void Music_sound_and_refraction_switches_are_kept_across_a_restart()
+    {
+        // The first launch asks the device: OpenGL ES 2.0 turns the refraction off.
+        Launch();
+        Assert.False(GameSettingUI.refractOn);
+        Assert.False(Active("UI/FlowWater"));
+        Do("click UI/Bottom/Setup");
+        Assert.Equal("音乐：开", Text("UI/Anchor/Setup/Music/Label"));
+        foreach (string s in new[] { "Music", "Sound", "Refract" })
+            Do("click UI/Anchor/Setup/" + s);
+        Assert.Equal(new[] { "音乐：关", "音效：关", "折射特效：开" }, new[] { "Music", "Sound", "Refract" }.Select(s => Text("UI/Anchor/Setup/" + s + "/Label")));
+        Assert.True(Active("UI/FlowWater"));
+        Assert.False(Active("UI/Ice") || Active("UI/BlackMask"));
+        Launch();
+        Assert.Equal(0, AudioManager.Instance.MusicVolume);
+        Assert.Equal(0, AudioManager.Instance.SoundVolume);
+        Assert.True(GameSettingUI.refractOn);
+        Assert.True(Active("UI/FlowWater"));
+        Do("click UI/Bottom/Setup");
+        foreach (string s in new[] { "Music", "Sound", "Refract" })
+            Do("click UI/Anchor/Setup/" + s);
+        Assert.False(Active("UI/FlowWater") || Active("UI/Ice") || Active("UI/BlackMask"));
+        Launch();
+        Assert.Equal(1, AudioManager.Instance.MusicVolume);
+        Assert.Equal(1, AudioManager.Instance.SoundVolume);
+        Assert.False(GameSettingUI.refractOn);
+
+        // A device with OpenGL ES 3 runs 20 frames with the effect, then offers to turn it off when they are slow.
+        dir = Harness.NewDataFolder();
+        Engine.FixedDeltaTime = 0.1f;
+        Launch(() => PlayerPrefs.SetFloat("OpenGLVersion", 3));
+        Assert.True(Active("UI/FlowWater"));
+        Engine.Run(2);
+        Assert.Contains("关闭折射特效", Text("UI/Anchor/CenterMessage/Content"));
+        Do("click UI/Anchor/CenterMessage/Sure");
+        Assert.False(GameSettingUI.refractOn);
+        Assert.False(Active("UI/FlowWater"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void Handbook_pages_keep_their_text_locked_until_enough_levels_are_played()
+    {
+        Launch();
+        Do("click UI/Bottom/HandBook");
+        const string book = "UI/Anchor/HandBook/";
+        Assert.Equal("条纹鱼", Text(book + "Name"));
+        Assert.False(Active(book + "Left"));
+        Do("click " + book + "Right");
+        Do("click " + book + "Right");
+        Assert.Equal("炸弹鱼", Text(book + "Name"));
+        Assert.True(Active(book + "Locker"));
+        Assert.False(Active(book + "Description"));
+        UiMqnger.data.pointstars.AddRange(new[] { 1, 1 });
+        Do("click " + book + "Left");
+        Do("click " + book + "Right");
+        Assert.False(Active(book + "Locker"));
+        Assert.True(Active(book + "Description"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void Bottom_buttons_show_the_share_badge_on_a_new_day_the_star_awards_and_the_first_charge()
+    {
+        int today = (int)(DateTime.Now - NetTime.BaseDate).TotalDays;
+        foreach (int shared in new[] { today, today - 1 })
+        {
+            Launch(() => PlayerPrefs.SetInt("LastShareDate", shared), true);
+            Assert.Equal(shared < today, Active("UI/Bottom/Share/Badge"));
+        }
+
+        // 7 stars reach the awards for 3 and 6: claimed, they add 10 diamonds and are kept.
+        Assert.False(Active("UI/Bottom/StarAward/Badge"));
+        UiMqnger.data.pointstars.AddRange(new[] { 3, 3, 1 });
+        UiMqnger.data.Save();
+        Engine.LoadScene("main");
+        Engine.Run(1);
+        Assert.Equal("2", Text("UI/Bottom/StarAward/Badge/Count"));
+        Do("click UI/Bottom/StarAward");
+        Do("click UI/Anchor/StarAward/Claim");
+        Assert.Equal(10, UiMqnger.data.money);
+        Assert.False(Active("UI/Bottom/StarAward/Badge"));
+
+        Assert.True(Active("UI/Bottom/FirstCharge"));
+        Launch(() => PlayerPrefs.SetInt(WidgetFirstRecharge.FirstRechargeKey, 1));
+        Assert.False(Active("UI/Bottom/FirstCharge"));
+        Assert.False(Active("UI/Bottom/StarAward/Badge"));
+        NoErrors();
+    }
+}
