@@ -1,6 +1,7 @@
 // The level scene ("mianPiont"): the board (GameManager, the piece and panel definitions on
 // pieceManager in the level files' order), the level's rules and goals, the HUD, the props bar's
-// locks, the center message, the setup, win and lose windows, hearts and the network time.
+// buttons and locks, the prop helper, the center message, the setup, win, lose and store windows,
+// hearts and the network time.
 using System;
 using UnityEngine;
 using UnityHost;
@@ -53,8 +54,11 @@ public static partial class Scenes
         Set(container, "flowWater", Mask("FlowWater", widgets, TypeOfMask.FlowWater));
         Set(container, "ice", Mask("Ice", widgets, TypeOfMask.Ice));
         Set(container, "containerCenterMessage", CenterMessage(widgets));
-        GameObject slash = Obj("SlashDown", widgets, false);
-        Obj("shizizhan", slash);
+        GameObject slash = Obj("SlashDown", widgets, false), shizi = Obj("shizizhan", slash);
+        TweenAlpha slashAlpha = shizi.AddComponent<TweenAlpha>();
+        slashAlpha.from = 0;
+        slashAlpha.duration = 0.2f;
+        Set(Set(slash.AddComponent<SlashDownEffect>(), "particles", Obj("Particles", shizi, false)), "tweenAlpha", slashAlpha);
         Set(container, "slashDownEffect", slash);
 
         GameObject hud = Obj("HUD", ui);
@@ -73,16 +77,53 @@ public static partial class Scenes
         Set(Set(hud.AddComponent<RedHeart>(), "intervalOfIncrease", 1800), "labelCount", Label("Hearts", hud));
         Button("Pause", hud, setup, "Show");
 
-        GameObject props = Obj("Props", ui);
-        UILabel message = Label("Message", props);
+        Root("AppStoreVersion").AddComponent<AppStoreVersion>();
+        WidgetStore store = Window<WidgetStore>("Store", widgets);
+        GameObject shop = Obj("Shop", store.gameObject);
+        Set(store.widgetshop = shop.AddComponent<WidgetShop>(), "pages", new[] { Obj("Items", shop), Obj("Diamonds", shop), Obj("Package", shop) });
+        Set(container, "widgetStore", store);
+        WidgetItemSkillHelper helper = Obj("Helper", widgets).AddComponent<WidgetItemSkillHelper>();
+        foreach (string kind in new[] { "item", "skill" })
+        {
+            panel = Obj(kind, helper.gameObject, false);
+            Pop(panel);
+            Set(Set(helper, kind + "Helper", panel), kind + "Label", Label("Label", panel));
+        }
+        Set(container, "widgetHelper", helper);
+        game.flyAnim = Obj("Fly", hud).AddComponent<FlyAnimation>();
+        game.flyAnim.prefabs = Array.ConvertAll(new[] { "FlyBait", "FlyClock" }, n => Prefab("game/" + n, go => go.AddComponent<TweenPosition>().duration = 0.5f));
+
+        // The props bar: the items in ItemType order (PropLock's), then the skills in SkillType order.
+        GameObject bar = Obj("Props", ui);
+        UILabel message = Label("Message", bar);
         message.gameObject.SetActive(false);
-        props.AddComponent<propsManger>().message = message;
-        PropLock locks = props.AddComponent<PropLock>();
-        string[] items = { "Hook", "Bait", "Timer" };
-        locks.goPropsEnable = Array.ConvertAll(items, n => Obj(n, props));
-        locks.goPropsDisable = Array.ConvertAll(items, n => Button(n + "Locked", props, locks, "DisableButtonClickMessage"));
-        foreach (GameObject off in locks.goPropsDisable)
-            off.GetComponent<UIButton>().onClick[0].parameters = new[] { new EventDelegate.Parameter(off, null) };
+        propsManger pm = bar.AddComponent<propsManger>();
+        pm.message = message;
+        PropLock locks = bar.AddComponent<PropLock>();
+        string[] names = { "Hook", "Bait", "Timer", "FrostArrow", "FireArrow", "SlashDown" }, titles = { "鱼钩", "鱼饵", "加时器", "冰冻箭", "火焰箭", "斩击" };
+        Type[] kinds = { typeof(Hook), typeof(Bait), typeof(Clock), typeof(BigFish), typeof(SmallFish), typeof(IceArrow) };
+        PropsName[] stock = { PropsName.daoju_yugou, PropsName.daoju_yuer, PropsName.daoju_shijian, PropsName.moping, PropsName.moping, PropsName.moping };
+        props[] all = new props[names.Length];
+        Func<GameObject, GameObject> self = go =>
+        {
+            go.GetComponent<UIButton>().onClick[0].parameters = new[] { new EventDelegate.Parameter(go, null) };
+            return go;
+        };
+        for (int i = 0; i < all.Length; i++)
+        {
+            GameObject b = self(Button(names[i], bar, pm, "UseProp"));
+            all[i] = (props)b.AddComponent(kinds[i]);
+            all[i].propsName = stock[i];
+            all[i].attrition = i < 3 ? 0 : 1;
+            Label("Name", b, titles[i]);
+            all[i].numText = Label("Num", b);
+            all[i].backGrond = b.GetComponent<UISprite>();
+        }
+        pm.allprops = new[] { all[1], all[0], all[2], all[3], all[4], all[5] };
+        locks.goPropsEnable = Array.ConvertAll(new[] { all[0], all[1], all[2] }, p => p.gameObject);
+        locks.goPropsDisable = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+            Label("Name", locks.goPropsDisable[i] = self(Button(names[i] + "Locked", bar, locks, "DisableButtonClickMessage")), titles[i] + "（未解锁）");
 
         GameObject board = Root("GameManager");
         GameManager gm = board.AddComponent<GameManager>();

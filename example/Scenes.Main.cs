@@ -59,6 +59,7 @@ public static partial class Scenes
         Set(Set(fish.AddComponent<ActiveObjectsByTurn>(), "targetObjects", frames), "duration", 0.2f);
         GameObject diamonds = Obj("Diamonds", top);
         Set(diamonds.AddComponent<UiMqnger>(), "labelMoney", Label("Count", diamonds));
+        diamonds.AddComponent<propsManger>();
 
         WidgetSetup setup = Window<WidgetSetup>("Setup", anchor);
         cw.widgetSetup = setup;
@@ -107,6 +108,7 @@ public static partial class Scenes
         LevelMap lm = map.AddComponent<LevelMap>();
         GameObject cam = Obj("Camera", map);
         cam.AddComponent<Camera>();
+        cam.AddComponent<GameJoyAndroidPreRender>();
         Set(lm, "mainCamera", cam);
         Tween<TweenPosition>(cam);
         GameObject bg = Obj("Background", map);

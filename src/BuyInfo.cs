@@ -1,7 +1,8 @@
 using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
 
+/// <summary>
+/// An item sold for diamonds (a shop button's, or WidgetBuy's buy button's): num of mname for price.
+/// </summary>
 public class BuyInfo : MonoBehaviour
 {
     public PropsName mname;

@@ -1,7 +1,6 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
+/// <summary>
+/// A payment channel (an SDK that takes money for a product); IAP_Creator gives them.
+/// </summary>
 public interface IIAPPlatform
 {
     void Init();

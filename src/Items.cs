@@ -1,14 +1,18 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
+/// <summary>
+/// A number of one item, as gifts and mails grant them (0 魔剂, 1 鱼钩, 2 鱼饵, 3 加时器).
+/// </summary>
 public class Items
 {
-    public Items(int item, int count)
+    public int item;
+    public int count;
+
+    public Items()
     {
     }
 
-    public int count;
-
-    public int item;
+    public Items(int item, int count)
+    {
+        this.item = item;
+        this.count = count;
+    }
 }

@@ -44,8 +44,8 @@ public class PropLock : MonoBehaviour {
 	IEnumerator Start () {
 		yield return 0;
 
-        propUnlockLevel[0] = LevelData.GetUnLockLevel(ItemType.Bait);
-        propUnlockLevel[1] = LevelData.GetUnLockLevel(ItemType.Hook);
+        propUnlockLevel[0] = LevelData.GetUnLockLevel(ItemType.Hook);
+        propUnlockLevel[1] = LevelData.GetUnLockLevel(ItemType.Bait);
         propUnlockLevel[2] = LevelData.GetUnLockLevel(ItemType.Timer);
 
         ItemType[] allowItems = Auxfun.gm.levelData.AllowedItems;

@@ -1,7 +1,6 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
+/// <summary>
+/// What the device says about itself: the pay way of its SIM's carrier (Alipay when none bills).
+/// </summary>
 public static class StaticData
 {
     public static PayWay PayWay;

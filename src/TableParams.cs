@@ -60,7 +60,8 @@ namespace ClientUse
 
         public static ArrayList DecodeFromString2ArrayList_noEncypt(string str)
         {
-            return (ArrayList)FromJson(JsonMapper.ToObject(str));
+            JsonData data = JsonMapper.ToObject(str);
+            return data.IsArray ? (ArrayList)FromJson(data) : null;
         }
 
         public static ArrayList DecodeFromString2ArrayList_Encypt(string str)

@@ -164,10 +164,10 @@ public class WidgetMail : WidgetWindowBase {
 				// later fetch skips them.
 				if(mails.Count > 20){
 					
-					for (int i = 0; i < mails.Count - 20 ; i++) {
+					while (mails.Count > 20) {
 						
-						PlayerPrefs.SetString("DeletedMails",PlayerPrefs.GetString("DeletedMails","0") + "," + mails[i].ID);
-						mails.RemoveAt(i);
+						PlayerPrefs.SetString("DeletedMails",PlayerPrefs.GetString("DeletedMails","0") + "," + mails[0].ID);
+						mails.RemoveAt(0);
 					}
 					
 					

@@ -1,28 +1,31 @@
 using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
 
+/// <summary>
+/// The shop's tabs: 0 items (for diamonds), 1 diamonds, 2 package (items for money).
+/// </summary>
 public class WidgetShop : MonoBehaviour
 {
-    /// <summary>
-    /// The shop's tabs: 0 items, 1 diamonds, 2 package.
-    /// </summary>
     [SerializeField]
     GameObject[] pages = new GameObject[0];
 
     public void SetIndex0()
     {
-        throw new System.NotImplementedException();
+        SetIndex(0);
     }
 
     public void SetIndex1()
     {
-        for (int i = 0; i < pages.Length; i++)
-            pages[i].SetActive(i == 1);
+        SetIndex(1);
     }
 
     public void SetIndex2()
     {
-        throw new System.NotImplementedException();
+        SetIndex(2);
+    }
+
+    void SetIndex(int index)
+    {
+        for (int i = 0; i < pages.Length; i++)
+            pages[i].SetActive(i == index);
     }
 }

@@ -1,15 +1,27 @@
-using UnityEngine;
-using System.Collections;
-using System.Collections.Generic;
-
+/// <summary>
+/// The store window with its shop (items, diamonds and package tabs).
+/// </summary>
 public class WidgetStore : WidgetWindowBase
 {
     public static WidgetStore Instance;
 
-    OnWidgetClose onClose;
+    public WidgetShop widgetshop;
 
     /// <summary>
-    /// Shows the store; onClose runs once when it hides (the level start asks again).
+    /// True while the pay way window hides the store: the on-close call waits until the player closes it.
+    /// </summary>
+    public bool covered;
+
+    OnWidgetClose onClose;
+
+    protected override void Awake()
+    {
+        base.Awake();
+        Instance = this;
+    }
+
+    /// <summary>
+    /// Shows the store; onClose runs once when it closes (the level start asks again).
     /// </summary>
     public void Show(OnWidgetClose onClose)
     {
@@ -21,10 +33,9 @@ public class WidgetStore : WidgetWindowBase
     {
         base.Hide();
         OnWidgetClose close = onClose;
+        if (covered || close == null)
+            return;
         onClose = null;
-        if (close != null)
-            close();
+        close();
     }
-
-    public WidgetShop widgetshop;
 }

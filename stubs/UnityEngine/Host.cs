@@ -110,6 +110,12 @@ namespace UnityHost
                     else if (time + 1e-5 >= l.due) { invokes.Remove(l); Call(l.mb, l.name); }
                 }
                 Each("LateUpdate");
+                // Each enabled camera renders: OnPreRender to the scripts on its object.
+                foreach (MonoBehaviour mb in behaviours.ToArray())
+                {
+                    Camera cam = mb.destroyed ? null : mb.go.GetComponent<Camera>();
+                    if (cam && cam.enabled && mb.started && mb.on && mb.go.activeInHierarchy) Call(mb, "OnPreRender");
+                }
                 Each("OnGUI");
                 GUI.presses.Clear();
                 endOfFrame = true;
