@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using UnityEngine;
 using UnityHost;
 using Xunit;
 
@@ -41,5 +43,56 @@ public static class Harness
         Engine.LoadScene(scene);
         Engine.Step();
         return dir;
+    }
+}
+
+/// <summary>A test through the real scenes: the engine's output kept, each launch a new start of the program on one data folder.</summary>
+public abstract class SceneTest : IDisposable
+{
+    protected readonly List<string> output = new List<string>();
+    protected string dir = Harness.NewDataFolder();
+
+    protected SceneTest()
+    {
+        Engine.Output = output.Add;
+    }
+
+    public virtual void Dispose()
+    {
+        Engine.Output = Console.WriteLine;
+        Engine.FixedDeltaTime = 0.05f;
+        Billing.AnswerPaid = false;
+    }
+
+    /// <summary>A new start of the program on the data folder (prefs set first), from the first scene on to the map.</summary>
+    protected void Launch(string server, Action prefs, bool paced)
+    {
+        Harness.Restart(dir, server);
+        if (prefs != null)
+            prefs();
+        Engine.LoadScene("start");
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "main", 10, paced));
+        Engine.Run(1, paced);
+    }
+
+    protected void NoErrors()
+    {
+        Assert.DoesNotContain(output, o => o.Contains("Exception") || o.StartsWith("Error"));
+    }
+
+    protected static void Do(params string[] commands)
+    {
+        foreach (string c in commands)
+            Assert.Equal("ok", Commands.Execute(c));
+    }
+
+    protected static bool Active(string path)
+    {
+        return Engine.Find(path).activeInHierarchy;
+    }
+
+    protected static string Text(string path)
+    {
+        return Engine.Find(path).GetComponent<UILabel>().text;
     }
 }

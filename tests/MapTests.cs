@@ -7,23 +7,15 @@ using UnityHost;
 using Xunit;
 
 /// <summary>From launch to the level map and its level start dialog, hearts, settings and bottom buttons, through the real scenes.</summary>
-public class MapTests : IDisposable
+public class MapTests : SceneTest
 {
     const string Start = "UI/Anchor/LevelStart";
-    string dir = Harness.NewDataFolder();
-    readonly List<string> output = new List<string>();
     Server server;
     string url = "http://127.0.0.1:9";
 
-    public MapTests()
+    public override void Dispose()
     {
-        Engine.Output = output.Add;
-    }
-
-    public void Dispose()
-    {
-        Engine.Output = Console.WriteLine;
-        Engine.FixedDeltaTime = 0.05f;
+        base.Dispose();
         if (server != null)
             server.Stop();
     }
@@ -33,32 +25,7 @@ public class MapTests : IDisposable
     {
         if (online && server == null)
             url = "http://127.0.0.1:" + (server = new Server()).Start(0);
-        Harness.Restart(dir, url);
-        if (prefs != null)
-            prefs();
-        Engine.LoadScene("start");
-        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "main", 10, online));
-        Engine.Run(1, online);
-    }
-
-    void NoErrors()
-    {
-        Assert.DoesNotContain(output, o => o.Contains("Exception") || o.StartsWith("Error"));
-    }
-
-    static void Do(string command)
-    {
-        Assert.Equal("ok", Commands.Execute(command));
-    }
-
-    static bool Active(string path)
-    {
-        return Engine.Find(path).activeInHierarchy;
-    }
-
-    static string Text(string path)
-    {
-        return Engine.Find(path).GetComponent<UILabel>().text;
+        Launch(url, prefs, online);
     }
 
     static LevelBubble Bubble(int level)

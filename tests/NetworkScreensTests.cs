@@ -6,55 +6,27 @@ using UnityHost;
 using Xunit;
 
 /// <summary>The map's network screens (player info, mail, gift code, activation code, feedback, version) against the server stand-in.</summary>
-public class NetworkScreensTests : IDisposable
+public class NetworkScreensTests : SceneTest
 {
     const string Msg = "UI/Anchor/CenterMessage", Info = "UI/Anchor/PlayerInfo/", Fail = "连接服务器失败了，请稍后再试！";
     readonly Server server = new Server();
-    readonly string url, dir = Harness.NewDataFolder();
-    readonly List<string> output = new List<string>();
+    readonly string url;
 
     public NetworkScreensTests()
     {
         url = "http://127.0.0.1:" + server.Start(0);
-        Engine.Output = output.Add;
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        Engine.Output = Console.WriteLine;
+        base.Dispose();
         server.Stop();
     }
 
     /// <summary>A new start of the program on the data folder (prefs set first), on to the map; offline: no server answers.</summary>
     void Launch(Action prefs = null, bool online = true)
     {
-        Harness.Restart(dir, online ? url : "http://127.0.0.1:9");
-        if (prefs != null)
-            prefs();
-        Engine.LoadScene("start");
-        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "main", 10, online));
-        Engine.Run(1, true);
-    }
-
-    void NoErrors()
-    {
-        Assert.DoesNotContain(output, o => o.Contains("Exception") || o.StartsWith("Error"));
-    }
-
-    static void Do(params string[] commands)
-    {
-        foreach (string c in commands)
-            Assert.Equal("ok", Commands.Execute(c));
-    }
-
-    static bool Active(string path)
-    {
-        return Engine.Find(path).activeInHierarchy;
-    }
-
-    static string Text(string path)
-    {
-        return Engine.Find(path).GetComponent<UILabel>().text;
+        Launch(online ? url : "http://127.0.0.1:9", prefs, true);
     }
 
     /// <summary>Runs the commands once no message shows and returns the center message that answers them.</summary>

@@ -8,21 +8,9 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-public class PropsTests : IDisposable
+public class PropsTests : SceneTest
 {
     const string Center = "UI Root/ContainerWidgets/CenterMessage";
-    readonly List<string> output = new List<string>();
-    string dir;
-
-    public PropsTests()
-    {
-        Engine.Output = output.Add;
-    }
-
-    public void Dispose()
-    {
-        Engine.Output = Console.WriteLine;
-    }
 
     /// <summary>
     /// Plays `level` on a fixed 8x8 board of 5 colours, colour (x + 2y) % 5, with one move (greens at
@@ -56,22 +44,12 @@ public class PropsTests : IDisposable
         return Auxfun.gm;
     }
 
-    void NoErrors()
-    {
-        Assert.DoesNotContain(output, o => o.Contains("Exception") || o.StartsWith("Error"));
-    }
-
-    static void Do(string command)
-    {
-        Assert.Equal("ok", Commands.Execute(command));
-    }
-
-    static string Text(string path)
+    static new string Text(string path)
     {
         return Engine.Find("UI Root/" + path).GetComponent<UILabel>().text;
     }
 
-    static bool Active(string path)
+    static new bool Active(string path)
     {
         return Engine.Find("UI Root/" + path).activeInHierarchy;
     }

@@ -6,50 +6,14 @@ using UnityHost;
 using Xunit;
 
 /// <summary>The store, purchases with diamonds and with money, the pay way window, sign-in and the debug panels, through the real scenes.</summary>
-public class StoreTests : IDisposable
+public class StoreTests : SceneTest
 {
     const string Store = "UI/Anchor/Store/", PayWayWindow = "UI/Anchor/PayWay", Message = "UI/Anchor/CenterMessage/Content";
-    string dir = Harness.NewDataFolder();
-    readonly List<string> output = new List<string>();
-
-    public StoreTests()
-    {
-        Engine.Output = output.Add;
-    }
-
-    public void Dispose()
-    {
-        Engine.Output = Console.WriteLine;
-        Billing.AnswerPaid = false;
-    }
 
     /// <summary>A new start of the program on the same data folder, on to the map.</summary>
     void Launch()
     {
-        Harness.Restart(dir);
-        Engine.LoadScene("start");
-        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "main", 10));
-        Engine.Run(1);
-    }
-
-    void NoErrors()
-    {
-        Assert.DoesNotContain(output, o => o.Contains("Exception") || o.StartsWith("Error"));
-    }
-
-    static void Do(string command)
-    {
-        Assert.Equal("ok", Commands.Execute(command));
-    }
-
-    static bool Active(string path)
-    {
-        return Engine.Find(path).activeInHierarchy;
-    }
-
-    static string Text(string path)
-    {
-        return Engine.Find(path).GetComponent<UILabel>().text;
+        Launch("http://127.0.0.1:9", null, false);
     }
 
     /// <summary>The money product's pay way window, from the store's diamond or package tab.</summary>
