@@ -1,6 +1,6 @@
 // The level scene ("mianPiont"): the board (GameManager, the piece and panel definitions on
 // pieceManager in the level files' order), the level's rules and goals, the HUD, the props bar's
-// buttons and locks, the prop helper, the center message, the setup, win, lose and store windows,
+// buttons and locks, the prop helper, the center message, the setup, win, lose, store, buy and pay way windows,
 // hearts and the network time.
 using System;
 using UnityEngine;
@@ -78,10 +78,12 @@ public static partial class Scenes
         Button("Pause", hud, setup, "Show");
 
         Root("AppStoreVersion").AddComponent<AppStoreVersion>();
-        WidgetStore store = Window<WidgetStore>("Store", widgets);
-        GameObject shop = Obj("Shop", store.gameObject);
-        Set(store.widgetshop = shop.AddComponent<WidgetShop>(), "pages", new[] { Obj("Items", shop), Obj("Diamonds", shop), Obj("Package", shop) });
-        Set(container, "widgetStore", store);
+        // The same store, buy and pay way windows as the map's, for the revive offer's diamond store.
+        GameObject login = Obj("Login", widgets);
+        AndroidUnity android = login.AddComponent<AndroidUnity>();
+        android.buttonQQ = Obj("QQ", login, false);
+        android.buttonWX = Obj("WX", login, false);
+        Store(container, widgets, android);
         WidgetItemSkillHelper helper = Obj("Helper", widgets).AddComponent<WidgetItemSkillHelper>();
         foreach (string kind in new[] { "item", "skill" })
         {
