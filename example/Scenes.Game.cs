@@ -41,14 +41,14 @@ public static partial class Scenes
         Label("Title", panel, "过关");
         Set(win, "labelStars", Label("Stars", panel));
         Set(win, "labelScore", Label("Score", panel));
-        Button("Map", panel, setup, "Return");
-        Button("Replay", panel, setup, "Restart");
+        Button("Map", panel, win, "Map");
+        Button("Replay", panel, win, "Replay");
         Set(container, "widgetWin", win);
         WidgetLose lose = Dialog<WidgetLose>("WidgetLose", widgets, out panel);
         Label("Title", panel, "闯关失败");
         Set(lose, "labelScore", Label("Score", panel));
-        Button("Map", panel, setup, "Return");
-        Button("Replay", panel, setup, "Restart");
+        Button("Map", panel, lose, "Map");
+        Button("Replay", panel, lose, "Replay");
         Set(container, "widgetLose", lose);
         Set(container, "blackMask", Mask("BlackMask", widgets, TypeOfMask.Sprite));
         Set(container, "flowWater", Mask("FlowWater", widgets, TypeOfMask.FlowWater));

@@ -7,9 +7,10 @@ using UnityEngine;
 public class GameSettingUI : MonoBehaviour
 {
     /// <summary>
-    /// Whether the refraction effect (flowing water, ice masks) is on.
+    /// Whether the refraction effect (flowing water, ice masks) is on. On by default, as a first
+    /// launch on OpenGL ES 3 or higher turns the effect on without setting it.
     /// </summary>
-    public static bool refractOn;
+    public static bool refractOn = true;
 
     [SerializeField]
     UILabel labelMusic, labelSound, labelRefract;

@@ -125,9 +125,9 @@ public class LevelBubble : MonoBehaviour
         CheckpointManger.curryPoint = Level;
         ContainerWidgets.Instance.ShowWidgetLevelStart(Level + 1, skill =>
         {
+            SkillSelect.ActivedSkillType(skill);
             if (RedHeart.Instance.Count > 0)
             {
-                SkillSelect.ActivedSkillType(skill);
                 AsyncLoading.Instance.AsyncLoad(sceneName);
             }
             else if (UiMqnger.data.money >= 5)

@@ -29,6 +29,8 @@ public class LevelDataDownloader : MonoBehaviour {
         else{
             Hashtable htLocalPersistent = PersistentRead("LevelInfo").hashtableFromJson();
             levelCount = Convert.ToInt32(htLocalPersistent["Count"]);
+            // At launch the network time answers later; the update runs once it has.
+            NetTime.Instance.onGetTimeComplete += ok => { if (ok) StartCoroutine(DownLoadLevels()); };
         }
     }
 

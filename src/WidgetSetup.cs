@@ -57,6 +57,11 @@ public class WidgetSetup : WidgetWindowBase
 		if(RedHeart.Instance.Count > 0)
 			RedHeart.Instance.Deduct();
 		
+		Leave();
+    }
+    // Back to "main" with no heart taken, as after a finished level.
+    public void Leave ()
+    {
 		UiMqnger.data.Save();
 		
         Time.timeScale = 1;
@@ -77,7 +82,11 @@ public class WidgetSetup : WidgetWindowBase
 			UiMqnger.data.Save();
 		}
 		
-		
+		Replay();
+	}
+	// Reloads the level while a heart remains, else offers one for diamonds or the store.
+	public void Replay ()
+	{
 		if(RedHeart.Instance.Count > 0){
 			AsyncLoading.Instance.AsyncLoad(sceneName);
 		}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The level won: its stars and score; its buttons go to the map or replay through WidgetSetup.
+/// The level won: its stars and score; its buttons go to the map or replay, costing no heart (WidgetSetup's Leave and Replay).
 /// </summary>
 public class WidgetWin : WidgetWindowBase
 {
@@ -16,5 +16,15 @@ public class WidgetWin : WidgetWindowBase
         labelStars.text = new string('★', stars) + new string('☆', 3 - stars);
         labelScore.text = Auxfun.gm.score.ToString();
         base.Show();
+    }
+
+    public void Map()
+    {
+        WidgetSetup.Instance.Leave();
+    }
+
+    public void Replay()
+    {
+        WidgetSetup.Instance.Replay();
     }
 }

@@ -24,7 +24,8 @@ public class BoardTests
     static GameManager Play(string greens, GameMode mode = GameMode.Moves, int limit = 10, string goals = "128#99", Action<LayoutGrid[,]> edit = null, int money = 0)
     {
         dir = Harness.NewDataFolder();
-        File.Copy(Path.Combine(Game.SrcFolder, "AssetsTs/Resources/LevelData/ItemSkillLimits.txt"), Path.Combine(dir, "ItemSkillLimits.txt"));
+        foreach (string file in new[] { "LevelData/ItemSkillLimits", "LoadingTips/LoadingTips" })
+            File.Copy(Path.Combine(Game.SrcFolder, "AssetsTs/Resources/" + file + ".txt"), Path.Combine(dir, Path.GetFileName(file) + ".txt"));
         LayoutGrid[,] g = new LayoutGrid[8, 8];
         for (int x = 0; x < 8; x++)
             for (int y = 0; y < 8; y++)
@@ -41,6 +42,8 @@ public class BoardTests
         Harness.Restart(dir);
         UiMqnger.data.money = money;
         UnityEngine.Random.seed = 7;
+        // The first scene's loading screen stays across loads, as after a launch.
+        Engine.LoadScene("start");
         Engine.LoadScene("mianPiont");
         Engine.Run(0.5f);
         return Auxfun.gm;
@@ -215,5 +218,35 @@ public class BoardTests
         Assert.True(Engine.RunUntil(() => Shown("WidgetLose"), 10));
         Assert.False(PropLock.Instance.isPropBaitIsActive || PropLock.Instance.isPropTimerIsActive);
         Assert.Equal(4, RedHeart.Instance.Count);
+    }
+
+    /// <summary>
+    /// A won level's Map costs no heart, a lost one's only the heart the loss took; Replay with no
+    /// heart left offers one for 5 diamonds as the pause menu's Restart does.
+    /// </summary>
+    [Theory]
+    [InlineData("WidgetWin", "256#3", "Map", 5)]
+    [InlineData("WidgetLose", "256#99", "Map", 4)]
+    [InlineData("WidgetLose", "256#99", "Replay", 1)]
+    public void LeavingAFinishedLevelCostsNoMoreHeartsAndReplayWithNoneLeftOffersOne(string window, string goals, string button, int hearts)
+    {
+        Play("0,0 1,0 3,0", limit: 1, goals: goals, money: 5);
+        Commands.Execute("swipe 3 0 left");
+        Assert.True(Engine.RunUntil(() => Shown(window), 20));
+        if (button == "Replay")
+            while (RedHeart.Instance.Count > 0)
+                RedHeart.Instance.Deduct();
+        Engine.Click("UI Root/ContainerWidgets/" + window + "/Panel/" + button);
+        if (button == "Replay")
+        {
+            Engine.Run(0.5f);
+            Assert.Contains("5个钻石买颗", Text("ContainerWidgets/CenterMessage/Content"));
+            Engine.Click("UI Root/ContainerWidgets/CenterMessage/Sure");
+            Assert.True(Engine.RunUntil(() => !Shown(window), 3));
+            Assert.Equal(0, UiMqnger.data.money);
+        }
+        else
+            Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "main", 3));
+        Assert.Equal(hearts, RedHeart.Instance.Count);
     }
 }

@@ -73,9 +73,10 @@ public class MapTests : SceneTest
     }
 
     [Fact]
-    public void Level_update_shows_its_progress_on_the_loading_screen()
+    public void A_first_launch_updates_the_levels_once_the_network_time_answers_with_its_progress_on_the_loading_screen()
     {
-        Launch(online: true);
+        url = "http://127.0.0.1:" + (server = new Server()).Start(0);
+        Harness.Restart(dir, url);
         List<string> labels = new List<string>();
         Engine.LoadScene("start");
         Assert.True(Engine.RunUntil(() =>
@@ -86,6 +87,9 @@ public class MapTests : SceneTest
         Assert.Contains("更新数据(50%)", labels);
         Assert.Contains("更新数据(100%)", labels);
         Assert.Contains("\"Version\":2", File.ReadAllText(Path.Combine(dir, "LevelInfo.txt")));
+        Engine.Run(1, true);
+        Open(0);
+        Assert.Equal("步数：25", Text(Start + "/Mode"));
     }
 
     [Fact]
@@ -142,6 +146,7 @@ public class MapTests : SceneTest
             Launch(() => PlayerPrefs.SetInt("RedHeatCount", 0));
             UiMqnger.data.money = money;
             Open(0);
+            Do("click " + Start + "/Skill0/Enable");
             Do("click " + Start + "/Start");
             Assert.True(Active("UI/Anchor/CenterMessage"));
             Assert.Contains(money == 5 ? "5个钻石买颗" : "要进入商城吗", Text("UI/Anchor/CenterMessage/Content"));
@@ -152,6 +157,8 @@ public class MapTests : SceneTest
                 Assert.Equal(LevelBubble.sceneName, Application.loadedLevelName);
                 Assert.Equal(0, UiMqnger.data.money);
                 Assert.Equal(1, RedHeart.Instance.Count);
+                Engine.Run(1);
+                Assert.True(Active("UI Root/Props/FrostArrow"));
             }
             else
             {
@@ -246,6 +253,7 @@ public class MapTests : SceneTest
         Engine.FixedDeltaTime = 0.1f;
         Launch(() => PlayerPrefs.SetFloat("OpenGLVersion", 3));
         Assert.True(Active("UI/FlowWater"));
+        Assert.True(GameSettingUI.refractOn);
         Engine.Run(2);
         Assert.Contains("关闭折射特效", Text("UI/Anchor/CenterMessage/Content"));
         Do("click UI/Anchor/CenterMessage/Sure");

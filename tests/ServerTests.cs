@@ -127,8 +127,7 @@ public class ServerTests : IDisposable
         Assert.True((DateTime.Now - NetTime.LatestTime).TotalMinutes < 1);
         Assert.Single(server.Channels);
 
-        // The level update runs when the scene starts with the network time known.
-        Engine.LoadScene("start");
+        // The level update runs once the network time has answered.
         Assert.True(Engine.RunUntil(() => File.ReadAllText(Path.Combine(dir, "LevelInfo.txt")).Contains("\"Version\":2"), 10, paced: true));
         Assert.Equal("25", File.ReadAllText(Path.Combine(dir, "LevelData_001.txt")).Split('&')[5]);
         Assert.Equal("90", File.ReadAllText(Path.Combine(dir, "LevelData_002.txt")).Split('&')[5]);
