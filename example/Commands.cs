@@ -118,8 +118,19 @@ public static class Commands
         return sb.ToString().TrimEnd();
     }
 
+    /// <summary>The path that finds the object: the second and later of same-named siblings get their number, "Name[2]".</summary>
     public static string PathOf(Transform t)
     {
-        return t.parent == null ? t.gameObject.name : PathOf(t.parent) + "/" + t.gameObject.name;
+        if (t.parent == null)
+            return t.gameObject.name;
+        int n = 0;
+        foreach (Transform k in t.parent)
+        {
+            if (k.name == t.name)
+                n++;
+            if (k == t)
+                break;
+        }
+        return PathOf(t.parent) + "/" + t.gameObject.name + (n > 1 ? "[" + n + "]" : "");
     }
 }

@@ -1,7 +1,7 @@
 // The level scene ("mianPiont"): the board (GameManager, the piece and panel definitions on
 // pieceManager in the level files' order), the level's rules and goals, the HUD, the props bar's
 // buttons and locks, the prop helper, the center message, the setup, win, lose, store, buy and pay way windows,
-// hearts and the network time.
+// hearts, the network time and the level's music.
 using System;
 using UnityEngine;
 using UnityHost;
@@ -15,6 +15,7 @@ public static partial class Scenes
         Prefab("wlh/TickAudioSource", go => go.AddComponent<AudioSource>().clip = AudioClip.Create("Tick", 1f));
 
         GameObject ui = Root("UI Root");
+        Set(Set(ui.AddComponent<DratarelAudioPlayer>(), "clip", GameClip.BattleBackground01), "isLoop", true);
         GameObject cam = Obj("Camera", ui);
         cam.AddComponent<Camera>();
         TweenOrthoSize shake = Tween<TweenOrthoSize>(cam);

@@ -48,10 +48,14 @@ public static partial class Scenes
         Set(Set(Set(redHeart, "intervalOfIncrease", 1800), "labelCount", Label("Count", hearts)), "labelTimeLeft", Label("TimeLeft", hearts));
         GameObject heart = Obj("LoveHeart", hearts, false);
         heart.AddComponent<UISprite>();
-        foreach (Type t in new[] { typeof(TweenPosition), typeof(TweenScale), typeof(TweenAlpha), typeof(TweenRotation) })
+        foreach (Type t in new[] { typeof(TweenPosition), typeof(TweenScale), typeof(TweenRotation) })
             heart.AddComponent(t);
+        heart.AddComponent<TweenAlpha>().to = 0;
+        heart.GetComponent<TweenScale>().from = Vector3.one * 0.5f;
         LoveHeartEmitter emitter = Obj("Emitter", hearts).AddComponent<LoveHeartEmitter>();
-        Set(Set(Set(emitter, "targetPostion", Obj("Target", hearts).transform), "loveHeart", heart), "duration", 2f);
+        GameObject target = Obj("Target", hearts);
+        target.transform.localPosition = new Vector3(0, 60);
+        Set(Set(Set(emitter, "targetPostion", target.transform), "loveHeart", heart), "duration", 2f);
         GameObject fish = Obj("Fish", top);
         GameObject[] frames = new GameObject[3];
         for (int i = 0; i < frames.Length; i++)
@@ -112,7 +116,7 @@ public static partial class Scenes
         Set(lm, "mainCamera", cam);
         Tween<TweenPosition>(cam);
         GameObject bg = Obj("Background", map);
-        bg.AddComponent<UITexture>().height = 1024;
+        bg.AddComponent<UITexture>().height = 960;
         bg.AddComponent<MoveFollow>().target = cam.transform;
         Set(Set(lm, "backGround", bg), "middleGrounds", new GameObject[0]);
 
@@ -162,7 +166,9 @@ public static partial class Scenes
         flash.AddComponent<UISprite>();
         foreach (Type t in new[] { typeof(TweenPosition), typeof(TweenAlpha), typeof(TweenHeight) })
             flash.AddComponent(t);
-        Set(Set(Set(flash.AddComponent<FlashLight>(), "colors", new[] { Color.white }), "minPositonDuration", 4f), "maxPositionDuration", 8f);
+        FlashLight fl = Set(Set(Set(flash.AddComponent<FlashLight>(), "colors", new[] { Color.white }), "minPositonDuration", 4f), "maxPositionDuration", 8f);
+        Set(Set(Set(Set(Set(Set(fl, "minAlpha", 0.2f), "maxAlpha", 0.6f), "minWidth", 200), "maxWidth", 400), "minHeight", 20), "maxHeight", 60);
+        Set(Set(Set(Set(fl, "minAlphaDuration", 1f), "maxAlphaDuration", 3f), "minHeightDuration", 1f), "maxHeightDuration", 3f);
         point.AddComponent<UISprite>();
         Tween<TweenPosition>(point);
         Set(Set(Set(point.AddComponent<PointLight>(), "colors", new[] { Color.white }), "moveRadius", 20f), "moveSpeed", 10f);
@@ -203,10 +209,9 @@ public static partial class Scenes
         GameObject go = Obj("CenterMessage", parent, false);
         ContainerCenterMessage cm = go.AddComponent<ContainerCenterMessage>();
         GameObject titles = Obj("Titles", go);
-        string[] names = Enum.GetNames(typeof(TitleItem));
-        GameObject[] t = new GameObject[names.Length - 1];
+        GameObject[] t = new GameObject[Enum.GetNames(typeof(TitleItem)).Length - 1];
         for (int i = 0; i < t.Length; i++)
-            (t[i] = Obj(names[i + 1], titles, false)).AddComponent<UISprite>();
+            (t[i] = Obj(((TitleItem)i).ToString(), titles, false)).AddComponent<UISprite>();
         Set(cm, "titleObjects", t);
         cm.labelContent = Label("Content", go);
         cm.labelSure = Label("Label", Button("Sure", go, cm, "OnSure"));

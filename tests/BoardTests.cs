@@ -42,7 +42,7 @@ public class BoardTests
         Harness.Restart(dir);
         UiMqnger.data.money = money;
         UnityEngine.Random.seed = 7;
-        // The first scene's loading screen stays across loads, as after a launch.
+        // The first scene's sound and loading screen stay across loads, as after a launch.
         Engine.LoadScene("start");
         Engine.LoadScene("mianPiont");
         Engine.Run(0.5f);

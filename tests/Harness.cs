@@ -34,16 +34,6 @@ public static class Harness
             }
         Game.Prepare(dataFolder, server);
     }
-
-    /// <summary>Restarts on a new data folder and loads a scene.</summary>
-    public static string Load(string scene)
-    {
-        string dir = NewDataFolder();
-        Restart(dir);
-        Engine.LoadScene(scene);
-        Engine.Step();
-        return dir;
-    }
 }
 
 /// <summary>A test through the real scenes: the engine's output kept, each launch a new start of the program on one data folder.</summary>

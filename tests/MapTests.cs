@@ -123,7 +123,8 @@ public class MapTests : SceneTest
         Assert.Equal(new[] { true, false, false, false, false }, Bubble(1).stars.Select(s => s.activeSelf));
         Assert.Equal(Bubble(4).transform, Engine.Find("Map/Bubbles").GetComponentInChildren<BubbleWave>().transform.parent);
         Assert.InRange(Engine.Find("Map/Camera").transform.localPosition.y, 900 - 960 + 256 - 10, 900 - 960 + 256 + 10);
-        Open(1);
+        Assert.Contains("Map/Bubbles/LevelBubble(Clone)[2]/Label: 2", Commands.Show());
+        Do("click Map/Bubbles/LevelBubble(Clone)[2]");
         Assert.Equal("第2关", Text(Start + "/Title"));
         Assert.StartsWith("时间：", Text(Start + "/Mode"));
         Assert.Equal(new[] { "xingxing_01", "xingxing_00", "xingxing_00" }, Enumerable.Range(0, 3).Select(i => Engine.Find(Start + "/Star" + i).GetComponent<UISprite>().spriteName));
@@ -150,6 +151,7 @@ public class MapTests : SceneTest
             Do("click " + Start + "/Start");
             Assert.True(Active("UI/Anchor/CenterMessage"));
             Assert.Contains(money == 5 ? "5个钻石买颗" : "要进入商城吗", Text("UI/Anchor/CenterMessage/Content"));
+            Assert.True(Active("UI/Anchor/CenterMessage/Titles/RedHeart"));
             Do("click UI/Anchor/CenterMessage/Sure");
             Engine.Run(0.5f);
             if (money == 5)
@@ -217,6 +219,49 @@ public class MapTests : SceneTest
         Assert.Equal(3, RedHeart.Instance.Count);
         Assert.True(Active(Start));
         Assert.Equal("第1关", Text(Start + "/Title"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void The_levels_music_crossfades_with_the_maps()
+    {
+        Func<string> playing = () => string.Join(",", AudioManager.Instance.GetComponentsInChildren<AudioSource>().Where(s => s.isPlaying).Select(s => s.clip.name).OrderBy(n => n).ToArray());
+        Launch();
+        Assert.Equal("MenuBackground", playing());
+        Open(0);
+        Do("click " + Start + "/Start");
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == LevelBubble.sceneName, 2));
+        Assert.Equal("BattleBackground01,MenuBackground", playing());
+        Engine.Run(1.5f);
+        Assert.Equal("BattleBackground01", playing());
+        Engine.Click("UI Root/HUD/Pause");
+        Engine.Run(0.5f);
+        Engine.Click("UI Root/ContainerWidgets/WidgetSetup/Panel/Return");
+        Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "main", 2));
+        Engine.Run(1.5f);
+        Assert.Equal("MenuBackground", playing());
+        NoErrors();
+    }
+
+    [Fact]
+    public void A_flash_light_has_a_size_a_love_heart_travels_and_fades_and_the_background_follows_the_camera_slower()
+    {
+        Launch();
+        UISprite light = Engine.Find("Map/Lights").GetComponentsInChildren<FlashLight>()[0].GetComponent<UISprite>();
+        Assert.True(light.width > 0 && light.height > 0);
+        List<Vector2> hearts = new List<Vector2>();
+        Engine.RunUntil(() =>
+        {
+            GameObject heart = Engine.Find("UI/Top/Hearts/LoveHeart(Clone)");
+            hearts.Add(new Vector2(heart.transform.localPosition.y, heart.GetComponent<UISprite>().alpha));
+            return false;
+        }, 2);
+        Assert.Contains(hearts, h => h.x > 0 && h.x < 60 && h.y > 0 && h.y < 1);
+        Transform cam = Engine.Find("Map/Camera").transform, bg = Engine.Find("Map/Background").transform;
+        Vector3 start = bg.localPosition;
+        cam.localPosition = new Vector3(0, 400);
+        Engine.Run(0.1f);
+        Assert.InRange(bg.localPosition.y - start.y, 1, 399);
         NoErrors();
     }
 

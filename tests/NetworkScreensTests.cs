@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityHost;
@@ -164,16 +165,21 @@ public class NetworkScreensTests : SceneTest
     }
 
     [Fact]
-    public void A_newer_version_offers_the_update_page_and_the_same_one_says_nothing()
+    public void A_newer_version_published_offers_the_update_page_and_the_same_one_says_nothing()
     {
-        Launch();
-        WidgetUpdate update = Engine.Find("UI/Anchor/Update").GetComponent<WidgetUpdate>();
-        foreach (float own in new[] { 1f, 0.9f })
+        string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "versions.txt"), published = File.ReadAllText(file);
+        try
         {
-            Scenes.Set(update, "versionNum", own);
-            update.CheckVersion();
-            Engine.Run(1, true);
-            Assert.Equal(own < 1, Active(Msg));
+            foreach (string version in new[] { "1.0", "1.1" })
+            {
+                File.WriteAllText(file, "{\"android\": " + version + "}");
+                Launch();
+                Assert.Equal(version == "1.1", Active(Msg));
+            }
+        }
+        finally
+        {
+            File.WriteAllText(file, published);
         }
         Assert.Contains("新版本", Text(Msg + "/Content"));
         Do("click " + Msg + "/Sure");

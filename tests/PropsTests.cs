@@ -39,6 +39,8 @@ public class PropsTests : SceneTest
         CheckpointManger.curryPoint = level - 1;
         SkillSelect.ActivedSkill = skill;
         UnityEngine.Random.seed = 7;
+        // The first scene's sound and loading screen stay across loads, as after a launch.
+        Engine.LoadScene("start");
         Engine.LoadScene("mianPiont");
         Engine.Run(0.5f);
         return Auxfun.gm;

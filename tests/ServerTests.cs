@@ -110,10 +110,20 @@ public class ServerTests : IDisposable
     }
 
     [Fact]
-    public void Version_check_answers_a_version_number()
+    public void Version_check_answers_the_version_published_for_the_asked_platform()
     {
-        string answer = (string)Call(cb => MyService.Instance.CheckVersionAsyc("android", cb));
-        Assert.True(Convert.ToSingle(TableParams.DecodeFromString_noEncypt(answer)["versionNum"]) > 0);
+        string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "versions.txt"), published = File.ReadAllText(file);
+        try
+        {
+            File.WriteAllText(file, "{\"android\": 1.5, \"ios\": 1.2}");
+            string answer = (string)Call(cb => MyService.Instance.CheckVersionAsyc("android", cb));
+            Assert.Equal(1.5f, Convert.ToSingle(TableParams.DecodeFromString_noEncypt(answer)["versionNum"]));
+            Assert.Equal("", Call(cb => MyService.Instance.CheckVersionAsyc("wp8", cb)));
+        }
+        finally
+        {
+            File.WriteAllText(file, published);
+        }
     }
 
     [Fact]

@@ -1,9 +1,10 @@
 // Stand-in of the game's server: the SOAP web service Service1.asmx that the game's client Service1
 // calls (players, scores, feedback, gift codes, mail, version, channels), the network time page that
 // NetTime reads and the level update files that LevelDataDownloader fetches. A console program on
-// 127.0.0.1, everything in memory; the gift codes (gifts.txt), a new player's mails (mails.txt) and
-// the level files (levels/) lie beside it. The closed-test activation (WidgetCloseTest) is a licence
-// check: this stand-in holds no activation code and refuses every one.
+// 127.0.0.1, everything in memory; the gift codes (gifts.txt), a new player's mails (mails.txt), the
+// version published for each platform (versions.txt) and the level files (levels/) lie beside it.
+// The closed-test activation (WidgetCloseTest) is a licence check: this stand-in holds no activation
+// code and refuses every one.
 // Start: Server.exe [--port N] (default 9499; 0 picks a free port). Tests: new Server().Start(0), Stop().
 using System;
 using System.Collections;
@@ -126,7 +127,12 @@ public class Server
             case "SubmitChannelInfo":
                 Channels.Add(arg("channelName") + " " + arg("deviceUniqueIdentifier"));
                 return 0;
-            case "CheckVersion": return "{\"versionNum\":1.0}";
+            case "CheckVersion":
+            {
+                // The version published for the platform in versions.txt, read at each call.
+                object version = TableParams.DecodeFromString_noEncypt(File.ReadAllText(Path.Combine(folder, "versions.txt")))[arg("platformName")];
+                return version == null ? "" : TableParams.ToJson(new Hashtable { { "versionNum", version } });
+            }
             case "Register": return Register(TableParams.DecodeFromString_Encypt(arg("str")));
             case "Login":
             {

@@ -160,8 +160,17 @@ namespace UnityHost
             string[] parts = path.Split('/');
             Transform t = null;
             foreach (GameObject go in roots) if (go.name == parts[0] && !go.destroyed) { t = go.transform; break; }
-            for (int i = 1; i < parts.Length && t != null; i++) t = t.FindChild(parts[i]);
+            for (int i = 1; i < parts.Length && t != null; i++) t = Child(t, parts[i]);
             return t == null ? null : t.gameObject;
+        }
+
+        /// <summary>The child so named; "Name[N]" is the Nth (from 1) of the children named Name.</summary>
+        static Transform Child(Transform t, string part)
+        {
+            int open = part.LastIndexOf('['), n;
+            if (!part.EndsWith("]") || open < 0 || !int.TryParse(part.Substring(open + 1, part.Length - open - 2), out n)) return t.FindChild(part);
+            foreach (Transform k in t) if (k.name == part.Substring(0, open) && --n == 0) return k;
+            return null;
         }
 
         public static void Send(GameObject go, string message, object arg = null) { go.SendMessage(message, arg); }
