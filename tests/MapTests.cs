@@ -247,8 +247,9 @@ public class MapTests : SceneTest
     public void A_flash_light_has_a_size_a_love_heart_travels_and_fades_and_the_background_follows_the_camera_slower()
     {
         Launch();
-        UISprite light = Engine.Find("Map/Lights").GetComponentsInChildren<FlashLight>()[0].GetComponent<UISprite>();
-        Assert.True(light.width > 0 && light.height > 0);
+        // A light lives for its crossing only, so wait for one (a new one comes every 2 to 5 seconds).
+        Assert.True(Engine.RunUntil(() => Engine.Find("Map/Lights").GetComponentsInChildren<FlashLight>()
+            .Select(f => f.GetComponent<UISprite>()).Any(s => s.width >= 200 && s.height >= 20 && s.height < 60), 6));
         List<Vector2> hearts = new List<Vector2>();
         Engine.RunUntil(() =>
         {
