@@ -65,13 +65,18 @@ public class LevelDataDownloader : MonoBehaviour {
 
     /// <summary>
     /// The files are downloaded one at a time, each coroutine starting the next on the rest of the
-    /// array. LevelInfo is written only after the last file, so a run that stops partway keeps the
-    /// old version and is retried next launch.
+    /// array. LevelInfo is written only after the last file, so a run that stops partway, or whose
+    /// download fails, keeps the old version and is retried next launch.
     /// </summary>
     IEnumerator BeginToDownLoad(string[] files){
         if (files != null && files.Length > 0){
             WWW www = new WWW(downLoadPath + files[0] + ".txt");
             yield return www;
+            if (!string.IsNullOrEmpty(www.error)){
+                levelCount = Convert.ToInt32(PersistentRead("LevelInfo").hashtableFromJson()["Count"]);
+                AsyncLoading.Instance.Hide();
+                yield break;
+            }
             nowCount++;
             // The progress shown is nowCount/totalCount; for example, 3 of 12 shows "25%".
             AsyncLoading.Instance.SetLabel("更新数据(" + ((float)nowCount / (float)totalCount * 100f).ToString("00") + "%)");
@@ -85,7 +90,8 @@ public class LevelDataDownloader : MonoBehaviour {
             else{
                 WWW wwwInfo = new WWW(downLoadPath + "LevelInfo.txt");
                 yield return wwwInfo;
-                PersistentWrite("LevelInfo", wwwInfo.text);
+                if (string.IsNullOrEmpty(wwwInfo.error))
+                    PersistentWrite("LevelInfo", wwwInfo.text);
                 AsyncLoading.Instance.Hide();
             }
         }

@@ -42,6 +42,7 @@ public class MyService : MonoBehaviour {
 			iAsyncResult = webService.BeginSubmitChannelInfo (channelName, deviceUniqueIdentifier, null, (++asyncState));
 		} catch (Exception ex) {
 			OnComplete.Invoke(-1);
+			return;
 		}
 		AsyPara asyPara = new AsyPara (asyncState, timeout, OnComplete, iAsyncResult, FunctionCall.SubmitChannel);
 		AsyParaArray.Instance.Add (asyPara);
@@ -54,6 +55,7 @@ public class MyService : MonoBehaviour {
 			iAsyncResult = webService.BeginCheckVersion (platform, null, (++asyncState));
 		} catch (Exception ex) {
 			OnComplete.Invoke(-1);
+			return;
 		}
 		AsyPara asyPara = new AsyPara (asyncState, timeout, OnComplete, iAsyncResult, FunctionCall.CheckVersion);
 		AsyParaArray.Instance.Add (asyPara);
@@ -95,6 +97,7 @@ public class MyService : MonoBehaviour {
 			iAsyncResult = webService.BeginReceiveMail(userID, password, limit, null, (++asyncState));
 		} catch (Exception ex) {
 			OnComplete.Invoke(-1);
+			return;
 		}
 		AsyPara asyPara = new AsyPara (asyncState, timeout, OnComplete, iAsyncResult, FunctionCall.ReceiveMail);
 		AsyParaArray.Instance.Add (asyPara);
@@ -140,6 +143,7 @@ public class MyService : MonoBehaviour {
 			iAsyncResult = webService.BeginRegister (para.Encode2String_Encrypt(), null, (++asyncState));
 		} catch (Exception ex) {
 			OnComplete.Invoke(-1);
+			return;
 		}
 		AsyPara asyPara = new AsyPara (asyncState, timeout, OnComplete, iAsyncResult, FunctionCall.Register);
 		AsyParaArray.Instance.Add (asyPara);
@@ -189,6 +193,7 @@ public class MyService : MonoBehaviour {
 			iAsyncResult = webService.BeginSubmitSuggestion (para.Encode2String_Encrypt(), null, (++asyncState));
 		} catch (Exception ex) {
 			OnComplete.Invoke(-1);
+			return;
 		}
 		AsyPara asyPara = new AsyPara (asyncState, timeout, OnComplete, iAsyncResult, FunctionCall.SubmitSuggestion);
 		AsyParaArray.Instance.Add (asyPara);
@@ -227,7 +232,8 @@ public class MyService : MonoBehaviour {
 	void OnRegisterBeforeSubmitSuggestion (object result)
 	{
 		int ID = (int)result;
-		if(ID <= 0)
+		// A timeout answers 999 without registering, so only an ID that WaitForResult stored counts.
+		if(ID <= 0 || PlayerPrefs.GetString(USER_ID) != ID.ToString())
 		{
 			OnComplete_Submit.Invoke(-1);
 			return;
@@ -281,6 +287,7 @@ public class MyService : MonoBehaviour {
 		} catch (Exception ex) {
 			print (ex);
 			OnComplete.Invoke(-1);
+			return;
 		}
 		AsyPara asyPara = new AsyPara (asyncState, timeout, OnComplete, iAsyncResult, FunctionCall.UseGiftCode);
 		AsyParaArray.Instance.Add(asyPara);

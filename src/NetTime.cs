@@ -91,7 +91,7 @@ public class NetTime : MonoBehaviour
 
         this.callBackSuccess += callBackSuccess;
         this.callBackFail += callBackFail;
-        this.maxGettingTime += maxGettingTime;
+        this.maxGettingTime = maxGettingTime;
     }
 
     GetTimeSuccessCallBack callBackSuccess;
@@ -152,6 +152,9 @@ public class NetTime : MonoBehaviour
 
         WWW www = new WWW(url);
         yield return www;
+        // The answer is in, so the timeout no longer runs for this request.
+        getBegin = false;
+        gettingTime = 0;
 
         if (string.IsNullOrEmpty(www.error))
         {

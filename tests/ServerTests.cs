@@ -12,11 +12,11 @@ using Xunit;
 public class ServerTests : IDisposable
 {
     readonly Server server = new Server();
-    readonly string dir = Harness.NewDataFolder();
+    readonly string dir = Harness.NewDataFolder(), url;
 
     public ServerTests()
     {
-        Harness.Restart(dir, "http://127.0.0.1:" + server.Start(0));
+        Harness.Restart(dir, url = "http://127.0.0.1:" + server.Start(0));
     }
 
     public void Dispose()
@@ -129,6 +129,26 @@ public class ServerTests : IDisposable
     [Fact]
     public void Start_scene_registers_the_channel_gets_the_time_and_updates_the_levels()
     {
+        // A changed file that fails to download keeps the copied one and the old version, and the
+        // next start fetches the update again.
+        string away = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "levels", "LevelData_002.txt"), level2 = Path.Combine(dir, "LevelData_002.txt");
+        File.Move(away, away + ".away");
+        try
+        {
+            Engine.LoadScene("start");
+            Engine.Step();
+            string copied = File.ReadAllText(level2);
+            Assert.True(Engine.RunUntil(() => File.ReadAllText(Path.Combine(dir, "LevelData_001.txt")).Split('&')[5] == "25", 10, paced: true));
+            Engine.Run(1, true);
+            Assert.Equal(copied, File.ReadAllText(level2));
+            Assert.Contains("\"Version\":1", File.ReadAllText(Path.Combine(dir, "LevelInfo.txt")));
+        }
+        finally
+        {
+            File.Move(away + ".away", away);
+        }
+
+        Harness.Restart(dir, url);
         Engine.LoadScene("start");
         Engine.Step();
         Assert.Contains("\"Version\":1", File.ReadAllText(Path.Combine(dir, "LevelInfo.txt")));
