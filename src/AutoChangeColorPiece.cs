@@ -32,6 +32,7 @@ public class AutoChangeColorPiece : Ordinarypiece {
                 }
             }
         }
+        count = tmp;
     }
 
     public override void onPieceCreated(GamePiece gp) {

@@ -10,9 +10,10 @@ public class BrotherPairPiece : PieceDefinition {
 	public List<GamePiece> brother = new List<GamePiece>();
     
 	public override void onGameStart(Board board) {
-		// A tile whose left neighbour is a brother with equal panel durability is the right member
-		// and turns to face it. Only the left member registers the pair and creates the effect.
-		if (board.arrayRef [0] > 0 && gm.board[board.arrayRef [0] - 1, board.arrayRef [1]].piece.pd is BrotherPairPiece) {
+		// A tile whose left neighbour is the left member of a pair (an even entry of brother) is the
+		// right member and turns to face it. Only the left member registers the pair and creates
+		// the effect, so a row of four makes two pairs.
+		if (board.arrayRef [0] > 0 && gm.board[board.arrayRef [0] - 1, board.arrayRef [1]].piece.pd is BrotherPairPiece && brother.IndexOf(gm.board[board.arrayRef [0] - 1, board.arrayRef [1]].piece) % 2 == 0) {
 			if(gm.board[board.arrayRef[0] - 1, board.arrayRef[1]].panel.durability == board.panel.durability){
 				board.piece.thisPiece.transform.Rotate(Vector3.up, 180f);
 			}

@@ -173,9 +173,10 @@ public class CheckWin : MonoBehaviour {
 		if(Auxfun.gm.score >= WinData.Instance.GameOverScoreLimit){
 			if(WinData.Instance.isMoveLimitGame){
 				// Repeats while moves remain, because popping specials can trigger further
-				// conversions; once the board offers no more targets and nothing is left to pop,
-				// the loop ends only when MovesRemain reaches zero.
+				// conversions; once a pass converts nothing and finds nothing to pop, the moves
+				// left stay unused.
 				do{
+					int movesBefore = MovesRemain;
 					//  剩余步数转特殊鱼
 					if(WinData.specialTheLeftovers){
 						boardsToConvert = gm.FindBoardsCanConver2Special();
@@ -184,6 +185,7 @@ public class CheckWin : MonoBehaviour {
 							yield return new WaitForSeconds(0.5f);
 						}
 					}
+					if(MovesRemain == movesBefore && !(WinData.popSpecialsBeforeEnd && gm.HasRemainingSpecials())) break;
 
 					//---- 爆炸特殊鱼
 					if(WinData.popSpecialsBeforeEnd){
@@ -195,12 +197,15 @@ public class CheckWin : MonoBehaviour {
 
 			if(WinData.Instance.isTimeLimitGame){
 				do{
+					float timeBefore = TimesRemain;
 					//  剩余“时间”转特殊鱼
 					if(WinData.specialTheLeftovers){
 						boardsToConvert = gm.FindBoardsCanConver2Special();
 						while(ConvertTo1SpecialFromTimes())
 							yield return new WaitForSeconds(0.5f);
 					}
+					// A pass that converts nothing and finds nothing to pop would repeat for ever.
+					if(TimesRemain == timeBefore && !(WinData.popSpecialsBeforeEnd && gm.HasRemainingSpecials())) break;
 
 					//---- 爆炸特殊鱼
 					if(WinData.popSpecialsBeforeEnd)	{

@@ -190,9 +190,9 @@ public static class DataRwer{
             return null;
         string[] strs = str.Split(',');
         // The last field is the width; the height comes from integer division. For example, 49
-        // fields with width 6 give 48 cells, and 49/6 = 8 rows.
+        // fields with width 6 give 48 cells, and 48/6 = 8 rows.
         int width = int.Parse(strs[strs.Length - 1]);
-        LayoutGrid[,] result = new LayoutGrid[width, strs.Length / width];
+        LayoutGrid[,] result = new LayoutGrid[width, (strs.Length - 1) / width];
         // The final field is the width, so it is not parsed as a cell.
         for (int i = 0; i < strs.Length - 1;i++){
             result[i % width, i / width] = LayoutGrid.Parse(strs[i]);

@@ -13,8 +13,8 @@ public class FlyAnimation : MonoBehaviour {
 
     public void BeginFly(int index, Transform trsParent, Vector3 worldPosFrom, Vector3 worldPosTo, EventDelegate OnCompleteEvent, float offsetPixelX = 0, float offsetPixelY = 0)
     {
-        // Negative indexes are not checked; UpdateMovesAndTime_afterAnim can pass -1.
-        if (index >= prefabs.Length || prefabs[index] == null)
+        // UpdateMovesAndTime_afterAnim passes -1 for a prop with no fly prefab.
+        if (index < 0 || index >= prefabs.Length || prefabs[index] == null)
         {
             Debug.LogError("animation is null");
             return;

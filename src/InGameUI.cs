@@ -124,6 +124,7 @@ public class InGameUI : MonoBehaviour
         {
             //   防止在后面的tick中被关闭
             StopCoroutine("StopTickInTime");
+            isInStopping = false;
 
             if (audioHeart == null)
             {
@@ -243,10 +244,9 @@ public class InGameUI : MonoBehaviour
                 }
                 else
                 {
-                    audioHeart.volume -= Time.deltaTime * 1;
-                    // Scaling by SoundVolume every frame makes the fade faster at lower volume
-                    // settings.
-                    audioHeart.volume *= AudioManager.Instance.SoundVolume;
+                    // The volume starts at SoundVolume, so the fade takes about a second at any
+                    // volume setting.
+                    audioHeart.volume -= Time.deltaTime * AudioManager.Instance.SoundVolume;
                     if (audioHeart.volume < 0.1f)
                     {
                         audioHeart.enabled = false;

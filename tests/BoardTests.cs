@@ -21,7 +21,7 @@ public class BoardTests
     /// Plays level 1 written as a fixed 8x8 board of 5 colours, colour (x + 2y) % 5 (no line and no
     /// move), the cells in `greens` ("x,y x,y") green (1), then `edit`.
     /// </summary>
-    static GameManager Play(string greens, GameMode mode = GameMode.Moves, int limit = 10, string goals = "128#99", Action<LayoutGrid[,]> edit = null, int money = 0)
+    static GameManager Play(string greens, GameMode mode = GameMode.Moves, int limit = 10, string goals = "128#99", Action<LayoutGrid[,]> edit = null, int money = 0, PieceLimit extra = null)
     {
         dir = Harness.NewDataFolder();
         foreach (string file in new[] { "LevelData/ItemSkillLimits", "LoadingTips/LoadingTips" })
@@ -34,9 +34,11 @@ public class BoardTests
             Fish(g, int.Parse(cell.Split(',')[0]), int.Parse(cell.Split(',')[1]), 1);
         if (edit != null)
             edit(g);
-        PieceLimit[] limits = new PieceLimit[5];
+        PieceLimit[] limits = new PieceLimit[extra == null ? 5 : 6];
         for (int i = 0; i < 5; i++)
             limits[i] = new PieceLimit((PieceType)i, 0, 64, new float[] { 1, 1, 1, 1, 1, 1, 1, 1 });
+        if (extra != null)
+            limits[5] = extra;
         LevelData level = new LevelData(1, new GuideInfo[0], new Layout(g, limits), mode, limit, 0, GameWinCondition.Parse("40@60@80@" + goals));
         File.WriteAllText(Path.Combine(dir, "LevelData_001.txt"), level.ToString());
         Harness.Restart(dir);
@@ -163,6 +165,19 @@ public class BoardTests
     }
 
     [Fact]
+    public void FourBrothersInARowAreTwoPairs()
+    {
+        GameManager gm = Play("0,0 1,0 3,0", edit: g =>
+        {
+            for (int x = 4; x < 8; x++)
+                Fish(g, x, 7, (x + 14) % 5, 8);
+        });
+        gm.StartCoroutine(gm.destroyInTime(7, 7, 0, 0));
+        Settle(gm);
+        Assert.Equal(2, Count<BrotherPairPiece>(gm));
+    }
+
+    [Fact]
     public void ABombFishCountsDownAndEndsTheLevelThenDecliningTheReviveLoses()
     {
         GameManager gm = Play("0,0 1,0 3,0", goals: "16384#1", money: 5, edit: g => Fish(g, 6, 6, 3, 6, 0, 1));
@@ -200,6 +215,22 @@ public class BoardTests
         Assert.Equal(new string('★', stars) + new string('☆', 3 - stars), Text("ContainerWidgets/WidgetWin/Panel/Stars"));
         Harness.Restart(dir);
         Assert.Equal(new List<int> { stars }, UiMqnger.data.pointstars);
+    }
+
+    /// <summary>Every fish a bubble, and every new one too: the win finds no fish to turn into a special.</summary>
+    [Theory]
+    [InlineData(GameMode.Moves)]
+    [InlineData(GameMode.Time)]
+    public void AWinWithNoFishToConvertEndsWithTheMovesOrTimeLeft(GameMode mode)
+    {
+        Play("0,0 1,0 3,0", mode, 30, "32768#3", g =>
+        {
+            foreach (LayoutGrid c in g)
+                c.PieceIndex = 7;
+        }, extra: new PieceLimit(PieceType.Bubble, 64, 64, new float[] { 1, 1, 1, 1, 1, 1, 1, 1 }));
+        Commands.Execute("swipe 3 0 left");
+        Assert.True(Engine.RunUntil(() => Shown("WidgetWin"), 20));
+        Assert.True(mode == GameMode.Moves ? CheckWin.Instance.MovesRemain > 0 : CheckWin.Instance.TimesRemain > 0);
     }
 
     [Theory]
