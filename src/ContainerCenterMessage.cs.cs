@@ -23,9 +23,9 @@ public class ContainerCenterMessage : MonoBehaviour {
     {
         if (delaytime > 0)
         {
-            // Dividing by timeScale turns the delay into real seconds whatever the game's time
-            // scale.
-            delaytime -= Time.deltaTime / Time.timeScale;
+            // The unscaled time counts the delay in real seconds whatever the game's time scale,
+            // also while it is paused at zero.
+            delaytime -= Time.unscaledDeltaTime;
             if (delaytime <= 0)
                 Hide();
         }

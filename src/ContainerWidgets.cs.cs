@@ -132,10 +132,10 @@ public class ContainerWidgets : MonoBehaviour
             if (PlayerPrefs.GetFloat(openGlVersionKey, 0) == 0)
             {
                 string gd = SystemInfo.graphicsDeviceVersion;
-                // Expects the third space-separated token to be numeric. For example, "OpenGL ES
-                // 3.0" gives 3. Convert.ToSingle throws otherwise.
+                // Expects the third space-separated token to be a number with a point, whatever the
+                // culture. For example, "OpenGL ES 3.0" gives 3; anything else reads as 0.
                 string[] version = gd.Split(' ');
-                GLVersion = System.Convert.ToSingle(version[2]);
+                float.TryParse(version.Length > 2 ? version[2] : "", System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out GLVersion);
                 PlayerPrefs.SetFloat(openGlVersionKey, GLVersion);
             }
             // Below version 3 the effect is turned off. Otherwise flowing water is shown and a

@@ -195,6 +195,8 @@ public class LevelMap : MonoBehaviour {
                 if (num == levelsCount)
                     break;
             }
+            if (num == levelsCount)
+                break;
         }
         bubbles = list.ToArray();
 
@@ -222,7 +224,7 @@ public class LevelMap : MonoBehaviour {
         // A taller map makes the background scroll more slowly; for example, a 1000-unit
         // background on a 4000-unit map gives 0.75.
         mf.speedPower = 1 - backGround.GetComponent<UITexture>().height / height;
-        flotageBound = new Rect(-Screen.width / 2, 0, Screen.width / 2, height);
+        flotageBound = new Rect(-Screen.width / 2, 0, Screen.width, height);
     }
 
     /// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays logo frames prefixName+"00" up to prefixName+indexTo, fades spriteText in, waits
+/// Plays logo frames prefixName+indexFrom up to prefixName+indexTo, fades spriteText in, waits
 /// logoDelay, calls GetStart, then fades this sprite out and deactivates the object.
 /// </summary>
 public class LogoAnimation : MonoBehaviour
@@ -68,7 +68,8 @@ public class LogoAnimation : MonoBehaviour
             }
         }
 
-        spriteLogo.spriteName = prefixName + "00";
+        index = indexFrom;
+        spriteLogo.spriteName = prefixName + index.ToString("00");
 
         dur = specialInterval[0];
         back = GetComponent<UISprite>();	
@@ -141,8 +142,9 @@ public class LogoAnimation : MonoBehaviour
                 // Two-digit names, e.g. index 7 gives prefix+"07".
                 spriteLogo.spriteName = prefixName + index.ToString("00");
 
-                // Frame n holds for specialInterval[n-1]; frame "00" also uses entry 0 from Start.
-                dur = specialInterval[index - 1];
+                // Frame n holds for specialInterval[n-indexFrom-1]; the first frame also uses entry 0
+                // from Start.
+                dur = specialInterval[index - indexFrom - 1];
             }
         }
     }

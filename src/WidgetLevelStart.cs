@@ -110,7 +110,7 @@ public class WidgetLevelStart : WidgetWindowBase {
 
         int allowedskills = levelData.AllowedSkills.Length;
         // With no allowed skills, the selection is cleared. With exactly one, it is forced to
-        // index 0. Otherwise the saved choice is kept.
+        // index 0. Otherwise the saved choice is kept, unless it is beyond the allowed skills.
         if (allowedskills == 0)
         {
             lastSelectedSkill = -1;
@@ -118,6 +118,10 @@ public class WidgetLevelStart : WidgetWindowBase {
         else if (allowedskills == 1)
         {
             lastSelectedSkill = 0;
+        }
+        else if (lastSelectedSkill >= allowedskills)
+        {
+            lastSelectedSkill = -1;
         }
         for (int i = 0; i < skillsEnable.Length; i++)
         {

@@ -34,5 +34,12 @@ public class FoundationTests
         Assert.False(box.activeSelf);
         Assert.Equal(Vector3.zero, box.transform.localScale);
         Assert.False(ContainerWidgets.CenterMessageShowing);
+
+        // The delay runs in real time, also while the game is paused at time scale zero.
+        Time.timeScale = 0;
+        message.Show(TitleItem.None, "paused", null, null, null, null, 1f, false);
+        Engine.Run(1.5f);
+        Assert.False(ContainerWidgets.CenterMessageShowing);
+        Time.timeScale = 1;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -49,6 +50,8 @@ public class MapTests : SceneTest
     {
         Harness.Restart(dir, url);
         Engine.LoadScene("start");
+        // The logo plays its frames 05 to 09.
+        Engine.Find("UI Root/Logo").GetComponent<LogoAnimation>().indexFrom = 5;
         Engine.Step();
         Assert.NotNull(AudioManager.Instance);
         Assert.True(File.Exists(Path.Combine(dir, "LevelData_005.txt")));
@@ -128,7 +131,20 @@ public class MapTests : SceneTest
         Assert.Equal("第2关", Text(Start + "/Title"));
         Assert.StartsWith("时间：", Text(Start + "/Mode"));
         Assert.Equal(new[] { "xingxing_01", "xingxing_00", "xingxing_00" }, Enumerable.Range(0, 3).Select(i => Engine.Find(Start + "/Star" + i).GetComponent<UISprite>().spriteName));
+
+        // A skill chosen in level 5 (three skills) is no choice in level 3 (two).
+        Do("click " + Start + "/Close");
+        Open(4);
+        Do("click " + Start + "/Skill2/Enable");
+        Do("click " + Start + "/Close");
+        Open(2);
+        Assert.False(Active(Start + "/Skill2/Selected"));
         NoErrors();
+
+        // Six levels: one bubble a level, though the map's pillars hold more nodes.
+        File.WriteAllText(Path.Combine(dir, "LevelInfo.txt"), "{\"Version\":1,\"Count\":6}");
+        Launch(() => UnityEngine.Random.seed = 1);
+        Assert.Equal(6, Engine.Find("Map/Bubbles").GetComponentsInChildren<LevelBubble>(true).Length);
     }
 
     [Fact]
@@ -269,8 +285,18 @@ public class MapTests : SceneTest
     [Fact]
     public void Music_sound_and_refraction_switches_are_kept_across_a_restart()
     {
-        // The first launch asks the device: OpenGL ES 2.0 turns the refraction off.
-        Launch();
+        // The first launch asks the device: OpenGL ES 2.0 turns the refraction off, also where a
+        // comma is the decimal separator.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Launch();
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
         Assert.False(GameSettingUI.refractOn);
         Assert.False(Active("UI/FlowWater"));
         Do("click UI/Bottom/Setup");
