@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using UnityHost;
 using Xunit;
@@ -11,6 +12,13 @@ using Xunit;
 /// <summary>Starts the game as the example does, each time as a new start of the program.</summary>
 public static class Harness
 {
+    // The stand-in WWW and the in-process server stand-in wait on pool threads; with the test
+    // runner's own threads busy, a pool that starts small holds them back for seconds.
+    static Harness()
+    {
+        ThreadPool.SetMinThreads(32, 32);
+    }
+
     public static string NewDataFolder()
     {
         string dir = Path.Combine(Path.GetTempPath(), "match3-tests", Guid.NewGuid().ToString("N"));
