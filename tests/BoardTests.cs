@@ -1,4 +1,4 @@
-// Issue 5: playing a level on the board scene ("mianPiont"): swaps, matches, specials, the special
+// Playing a level on the board scene ("mianPiont"): swaps, matches, specials, the special
 // fish, goals, and the ends of a level.
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-/// <summary>The level files and formats (issue 3), read through the game's own parsers.</summary>
+/// <summary>The level files and formats, read through the game's own parsers.</summary>
 public class LevelDataTests
 {
     static string Res(string path) { return File.ReadAllText(Path.Combine(Game.SrcFolder, "AssetsTs", "Resources", path)); }

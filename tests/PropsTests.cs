@@ -1,4 +1,4 @@
-// Issue 6: the props and skills used on the board, their stock and locks, and the revive offer
+// The props and skills used on the board, their stock and locks, and the revive offer
 // after a lost level (a prop, 5 diamonds, or the diamond store).
 using System;
 using System.Collections.Generic;
