@@ -237,9 +237,9 @@ public class CheckWin : MonoBehaviour {
 	List<Board> boardsToConvert;
 
 	IEnumerator ConvertAllMovesToSpecial(){
-		bool b = ConvertTo1SpecialFromMoves();
+		bool converted = ConvertTo1SpecialFromMoves();
 		yield return new WaitForSeconds(1);
-		if(b) {
+		if(converted) {
 			print("----------- a new StartCoroutine ConvertAllMovesToSpecial " + Time.time);
 			StartCoroutine(ConvertAllMovesToSpecial());
 		}
@@ -293,16 +293,16 @@ public class CheckWin : MonoBehaviour {
 		selected = boardsToConvert[0];
 		boardsToConvert.RemoveAt(0);
 
-		Vector3 pos1 = selected.position;
+		Vector3 targetPos = selected.position;
 		// Moves mode: the fly effect starts from the moves label even when time is being
 		// converted.
-		Vector3 pos2 = movesText.transform.localPosition;
-		pos2.x -= 30;
-		pos2 = movesText.transform.parent.TransformPoint(pos2);
+		Vector3 labelPos = movesText.transform.localPosition;
+		labelPos.x -= 30;
+		labelPos = movesText.transform.parent.TransformPoint(labelPos);
 
-		pos1 -= Vector3.forward * 40;
-		pos2.z = pos1.z;
-		gm.EffectScript.doAnim(EffectType.Conver2Special, pos2, pos1, 0.5f);
+		targetPos -= Vector3.forward * 40;
+		labelPos.z = targetPos.z;
+		gm.EffectScript.doAnim(EffectType.Conver2Special, labelPos, targetPos, 0.5f);
 
 		// Converts after 0.5 s so it lines up with the 0.5 s effect; selected must not change
 		// before then, and the callers' 0.5 s waits keep it stable.

@@ -43,32 +43,32 @@ public class FailBuyProp : MonoBehaviour {
 				strByMode = "并增加9秒";
 			}
 			
-			string str = string.Empty;
+			string cause = string.Empty;
 			TitleItem title = TitleItem.Demond;
 			switch (failedBySpecial) {
-				case FailBySpecialMode.Bomb: 	str = "炸弹爆炸，游戏结束，"; title = TitleItem.BombFish;break;
-				case FailBySpecialMode.Insect: 	str = "逆袭者逆袭成功，游戏结束，"; title = TitleItem.InsectFish;break;
-				case FailBySpecialMode.Virus: 	str = "病毒蔓延失控，游戏结束，"; title = TitleItem.VirusFish;break;
+				case FailBySpecialMode.Bomb: 	cause = "炸弹爆炸，游戏结束，"; title = TitleItem.BombFish;break;
+				case FailBySpecialMode.Insect: 	cause = "逆袭者逆袭成功，游戏结束，"; title = TitleItem.InsectFish;break;
+				case FailBySpecialMode.Virus: 	cause = "病毒蔓延失控，游戏结束，"; title = TitleItem.VirusFish;break;
 				default: 	print("not deal with " + failedBySpecial); break;
 			}
 			// Diamonds come before the shop; special-mode failures accept no prop, only diamonds.
 			if(UiMqnger.data.money >= 5){
 				option = PropOptionWhenFail.Diamond;
 				ContainerWidgets.Instance.CenterMessageWithMask(title,
-				                                                str + "[dd5533]5钻[-]复活" + strByMode + "继续游戏吧？", "好   的","算   了",
+				                                                cause + "[dd5533]5钻[-]复活" + strByMode + "继续游戏吧？", "好   的","算   了",
 				                                                PayForRelive, NoUse);
 			}else if(AppStoreVersion.Instance.IsAppStoreVersion){
 				NoUse();
 			}else {
 				option = PropOptionWhenFail.Money;
 				ContainerWidgets.Instance.CenterMessageWithMask(title,
-				                                                str + "需要5颗钻石复活，进入商城购买，继续游戏吧？", "好   的","算   了",
+				                                                cause + "需要5颗钻石复活，进入商城购买，继续游戏吧？", "好   的","算   了",
 				                                                PayForRelive, NoUse);
 			}
 		}else if(WinData.Instance.isTimeLimitGame){
 			// Index 2 is the timer prop and index 0 the bait, matching allprops in UseClock and
 			// UseBait.
-			if(UiMqnger.data.propsNum[2] >= 1){
+			if(UiMqnger.data.propsNum[(int)PropsName.daoju_shijian] >= 1){
 				option = PropOptionWhenFail.Prop;
 				ContainerWidgets.Instance.CenterMessageWithMask(TitleItem.TimeAdder,
 				                                                "时间用尽了，用个[dd5533]加时器[-]继续游戏吧？","好   的","算   了",
@@ -87,7 +87,7 @@ public class FailBuyProp : MonoBehaviour {
 				                                                UseClock, NoUse);
 			}
 		}else if(WinData.Instance.isMoveLimitGame){
-			if(UiMqnger.data.propsNum[0] >= 1){
+			if(UiMqnger.data.propsNum[(int)PropsName.daoju_yuer] >= 1){
 				option = PropOptionWhenFail.Prop;
 				ContainerWidgets.Instance.CenterMessageWithMask(TitleItem.Bait,
 				                                                "步数用完了，用个[dd5533]鱼饵[-]继续游戏吧？","好   的","算   了",
@@ -111,11 +111,11 @@ public class FailBuyProp : MonoBehaviour {
 
 	//  加时器	prop type == 2
 	public void UseClock(){
-		Auxfun.pm.usePropForLose(Auxfun.pm.allprops[2], option, IAPProductEnum.Timer);
+		Auxfun.pm.usePropForLose(Auxfun.pm.allprops[(int)PropsName.daoju_shijian], option, IAPProductEnum.Timer);
 	}
 	//  鱼饵		prop type == 0
 	public void UseBait(){
-		Auxfun.pm.usePropForLose(Auxfun.pm.allprops[0], option, IAPProductEnum.Bait);
+		Auxfun.pm.usePropForLose(Auxfun.pm.allprops[(int)PropsName.daoju_yuer], option, IAPProductEnum.Bait);
 	}
 	// 'go on fail' way of 'no prop'  	GameFail()
 	public void NoUse(){

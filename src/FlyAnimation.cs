@@ -54,11 +54,11 @@ public class FlyAnimation : MonoBehaviour {
             localAnimation.PlayForward();
         }
 
-        TweenScale localAnimation2 = objectAnim.GetComponent<TweenScale>();
-        if (localAnimation2)
+        TweenScale scaleAnimation = objectAnim.GetComponent<TweenScale>();
+        if (scaleAnimation)
         {
-            localAnimation2.ResetToBeginning();
-            localAnimation2.PlayForward();
+            scaleAnimation.ResetToBeginning();
+            scaleAnimation.PlayForward();
         }
     }
 

@@ -99,7 +99,7 @@ public class InGameUI : MonoBehaviour
     /// </summary>
     public void Tick()
     {
-        int time = 0;
+        int remain = 0;
         UILabel uiLable = null;
         int limit = 0;
 
@@ -107,20 +107,20 @@ public class InGameUI : MonoBehaviour
         {
             limit = 3;
             uiLable = movesText;
-            time = CheckWin.Instance.MovesRemain;
+            remain = CheckWin.Instance.MovesRemain;
         }
         else if (WinData.Instance.isTimeLimitGame)
         {
             limit = 9;
             uiLable = timeText;
-            time = (int)CheckWin.Instance.TimesRemain;
+            remain = (int)CheckWin.Instance.TimesRemain;
         }
 
         // Assumes one of the two modes is set; otherwise uiLable is null and this throws.
-        uiLable.text = time.ToString();
+        uiLable.text = remain.ToString();
         ts = uiLable.gameObject.GetComponent<TweenScale>();
 
-        if (time > 0 && time <= limit && !CheckWin.Instance.isGameOver && !GameManager.Instance.isGameOver)
+        if (remain > 0 && remain <= limit && !CheckWin.Instance.isGameOver && !GameManager.Instance.isGameOver)
         {
             //   防止在后面的tick中被关闭
             StopCoroutine("StopTickInTime");
@@ -143,7 +143,7 @@ public class InGameUI : MonoBehaviour
             audioHeart.volume = 1 * AudioManager.Instance.SoundVolume;
             // Pitch rises as the end nears. Example: 3-move limit, 1 left gives 1 + Lerp(-0.15,
             // 0.15, 2/3) = 1.05.
-            audioHeart.pitch = 1 + Mathf.Lerp(-0.15f, 0.15f, (float)(limit - time) / (float)limit);
+            audioHeart.pitch = 1 + Mathf.Lerp(-0.15f, 0.15f, (float)(limit - remain) / limit);
 
             // Shortens the pulse as the pitch rises so the label beat matches the ticking.
             ts.duration = 1.2f * (K_tick / audioHeart.pitch);
@@ -159,12 +159,12 @@ public class InGameUI : MonoBehaviour
             StopTick();
         }
         // Going back above the limit after a revive lets the ending voice play again next time.
-        if (time > limit)
+        if (remain > limit)
         {
             //  using for another tried
             hasClockVoiceOnShot = false;
         }
-        if (time <= limit && !hasClockVoiceOnShot)
+        if (remain <= limit && !hasClockVoiceOnShot)
         {
             hasClockVoiceOnShot = true;
             AudioManager.Instance.Play(GameClip.GameEnding);
@@ -327,9 +327,8 @@ public class InGameUI : MonoBehaviour
     public void UpdateMovesAndTime_afterAnim(PropsName propType)
     {
         int index = -1;
-        // Cast to int because bait is compared by its value 0, giving fly prefab 0; time gives
-        // prefab 1.
-        if ((int)propType == 0)
+        // Bait gives fly prefab 0; time gives prefab 1.
+        if (propType == PropsName.daoju_yuer)
         {
             index = 0;
         }
@@ -340,7 +339,7 @@ public class InGameUI : MonoBehaviour
 
         // Always starts from prop 0's counter and flies to the moves label, even for the time
         // prop.
-        Vector3 propPos = Auxfun.pm.allprops[0].numText.transform.position;
+        Vector3 propPos = Auxfun.pm.allprops[(int)PropsName.daoju_yuer].numText.transform.position;
         Vector3 targetPos = movesText.transform.position;
 
         flyAnim.BeginFly(index, flyAnim.transform, propPos, targetPos, new EventDelegate(UpdateMovesAndTime), 0, 0);

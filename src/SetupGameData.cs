@@ -33,7 +33,7 @@ public class SetupGameData
 
     public void setupGamePieces()
     {
-        int skipped = 0;
+        int cellCount = 0;
         for (int y = gm.boardHeight - 1; y >= 0; y--)
         {
             for (int x = 0; x < gm.boardWidth; x++)
@@ -51,7 +51,7 @@ public class SetupGameData
                     if (gm.board[x, y].isFilled && !gm.board[x, y].piece.pd.isSpecial)
                         gm.board[x, y].piece.slotNum = gm.levelData.Layout.Grids[x, y].ColorIndex % gm.NumOfActiveType;
                 }
-                skipped++;
+                cellCount++;
             }
         }
     }

@@ -56,9 +56,9 @@ public class SpecialWinCondition : MonoBehaviour
 
     public void InitCondition()
     {
-        for (int x = 0; x < Auxfun.gm.boardHeight; x++)
+        for (int y = 0; y < Auxfun.gm.boardHeight; y++)
         {
-            treasureGoal.Add(new Vector2(Auxfun.gm.boardWidth - 1, x));
+            treasureGoal.Add(new Vector2(Auxfun.gm.boardWidth - 1, y));
         }
         for (int i = 0; i < treasureList.Length; i++)
         {
@@ -73,10 +73,10 @@ public class SpecialWinCondition : MonoBehaviour
         // also duplicates treasureGoal.
         for (int i = 0; ; i++)
         {
-            int num = 2 << i;
-            if (num >= 1024 * 1024 * 4) { break; }
-            WinRequirement flags = (WinRequirement)num;
-            dicWinRequireNum.Add(flags, gm.levelData[flags]);
+            int flag = 2 << i;
+            if (flag >= (int)WinRequirement.Last) { break; }
+            WinRequirement req = (WinRequirement)flag;
+            dicWinRequireNum.Add(req, gm.levelData[req]);
         }
     }
 
@@ -106,17 +106,17 @@ public class SpecialWinCondition : MonoBehaviour
     /// <returns></returns>
     public bool canSpawnTreasure()
     {
-        bool flag = false;
+        bool canSpawn = false;
         for (int i = 0; i < numOfTreasures.Length; i++)
         {
             // Counts both delivered treasures and those still on the board, so a type that is
             // short only on paper does not spawn more.
             if (treasures[i] + treasureList[i].Count < numOfTreasures[i])
             {
-                flag = true;
+                canSpawn = true;
             }
         }
-        return flag;
+        return canSpawn;
     }
 
     #region COLLECT COLLECTABLE
@@ -136,8 +136,8 @@ public class SpecialWinCondition : MonoBehaviour
             {
                 foreach (GamePiece gp in treasureList[i])
                 {
-                    Vector2 temp = new Vector2(gp.master.arrayRef[0], gp.master.arrayRef[1]);
-                    if (temp == pos && !gp.master.isFalling)
+                    Vector2 cell = new Vector2(gp.master.arrayRef[0], gp.master.arrayRef[1]);
+                    if (cell == pos && !gp.master.isFalling)
                     {
                         // The counter is indexed by the piece's slotNum, not by the list index i.
                         treasures[gp.slotNum]++;
@@ -149,7 +149,7 @@ public class SpecialWinCondition : MonoBehaviour
                         treasureList[i].Remove(gp);
                         checkTreasures();
                         if (OnCollect != null)
-                            OnCollect((WinRequirement)(16 << gp.slotNum), numOfTreasures[gp.slotNum] - treasures[gp.slotNum], gp.position);
+                            OnCollect((WinRequirement)((int)WinRequirement.Treasure1 << gp.slotNum), numOfTreasures[gp.slotNum] - treasures[gp.slotNum], gp.position);
                         break;
                     }
                 }
