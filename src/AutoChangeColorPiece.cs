@@ -24,15 +24,15 @@ public class AutoChangeColorPiece : Ordinarypiece {
     }
 
     public override void CalculatePieceCount() {
-        int tmp = 0;
+        int pieceCount = 0;
         for (int x = 0; x < gm.boardWidth; x++) {
             for (int y = 0; y < gm.boardHeight; y++) {
                 if (gm.board[x, y].isFilled && gm.board[x, y].piece.pd is AutoChangeColorPiece) {
-                    tmp++;
+                    pieceCount++;
                 }
             }
         }
-        count = tmp;
+        count = pieceCount;
     }
 
     public override void onPieceCreated(GamePiece gp) {

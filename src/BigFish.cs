@@ -94,8 +94,8 @@ public class BigFish : props
         {
             return false;
         }
-        bool linked = false;
-        bool mark = false;
+        bool deselected = false;
+        bool handled = false;
         if (pos[0] >= 0 && pos[0] < gm.boardWidth &&
             pos[1] >= 0 && pos[1] < gm.boardHeight
             && gm.board[pos[0], pos[1]].isFilled && !gm.board[pos[0], pos[1]].isFalling)
@@ -131,8 +131,8 @@ public class BigFish : props
                         {
                             Destroy(Auxfun.gm.board[pos[0], pos[1]].piece.effect);
                         }
-                        linked = true;
-                        mark = true;
+                        deselected = true;
+                        handled = true;
                         waiteTodel.RemoveAt(i);
                         linkFish.RemoveAt(i);
 
@@ -154,7 +154,7 @@ public class BigFish : props
                 // A new cell must be orthogonally adjacent to at least one selected cell. (3,4)
                 // joins next to (3,5) or (2,4), but not (4,5). The link is stored both ways, and
                 // node gathers every adjacent selected cell.
-                if (!linked)
+                if (!deselected)
                 {
                     for (int i = 0; i < waiteTodel.Count; i++)
                     {
@@ -167,7 +167,7 @@ public class BigFish : props
                             node.pos = pos;
                             node.link.Add(linkFish[i].pos);
 
-                            mark = true;
+                            handled = true;
                         }
                     }
                 }
@@ -176,7 +176,7 @@ public class BigFish : props
 
         // A tap that neither deselects nor joins drops the whole chain and its crosshairs, and
         // starts a new chain at the tapped cell.
-        if (!mark)
+        if (!handled)
         {
             //消除效果和链接信息
             foreach (int[] p in waiteTodel)
@@ -194,7 +194,7 @@ public class BigFish : props
             linkFish.Add(lnd);
             Auxfun.gm.CreatEffectCrosshair(Auxfun.gm.board[pos[0], pos[1]].piece);
         }
-        else if (!linked)
+        else if (!deselected)
         {
             waiteTodel.Add(pos);
             linkFish.Add(node);

@@ -24,10 +24,10 @@ public class GuideInformations
     {
         get
         {
-            foreach (GuideInformation go in informations)
+            foreach (GuideInformation info in informations)
             {
-                if (go.level == level && go.guideMoment == moment)
-                    return go;
+                if (info.level == level && info.guideMoment == moment)
+                    return info;
             }
             return null;
         }

@@ -303,16 +303,16 @@ public class ItemSkillLimits{
         // A missing key falls back to 1, so the result always has itemCount + skillCount entries
         // in enum order.
         for (int j = 0; j < itemCount; j++){
-            object obj = ((ItemType)j).ToString();
-            if (ht.ContainsKey(obj))
-                limits.Add(int.Parse(ht[obj].ToString()));
+            object key = ((ItemType)j).ToString();
+            if (ht.ContainsKey(key))
+                limits.Add(int.Parse(ht[key].ToString()));
             else
                 limits.Add(1);
         }
         for (int j = 0; j < skillCount; j++){
-            object obj = ((SkillType)j).ToString();
-            if (ht.ContainsKey(obj))
-               limits.Add(int.Parse(ht[obj].ToString()));
+            object key = ((SkillType)j).ToString();
+            if (ht.ContainsKey(key))
+               limits.Add(int.Parse(ht[key].ToString()));
             else
                 limits.Add(1);
         }

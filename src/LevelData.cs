@@ -45,7 +45,7 @@ public class LevelData
         this.CoordsGuide = coordsGuide;
         this.Layout = layout;
         this.GameMode = gameMode;
-        // The second item depends on the mode: Bait for move-limited levels, TimeCircle for timed
+        // The second item depends on the mode: Bait for move-limited levels, Timer for timed
         // ones.
         this.AllowedItems = new ItemType[] { ItemType.Hook,(gameMode==GameMode.Moves ?ItemType.Bait : ItemType.Timer)};
         this.AllowedSkills = new SkillType[] { SkillType.FrostArrow, SkillType.FireArrow,SkillType.SlashDown};
@@ -187,7 +187,7 @@ public class LevelData
         //比较道具的解锁
         for (int i = 0; i < itemLength; i++)
         {
-            // Skips the item that does not fit the mode: Bait in timed levels and TimeCircle in
+            // Skips the item that does not fit the mode: Bait in timed levels and Timer in
             // move-limited ones.
             if ((i == (int)ItemType.Bait && currentData.GameMode == GameMode.Time)
                 || (i == (int)ItemType.Timer && currentData.GameMode == GameMode.Moves))
@@ -260,18 +260,18 @@ public class LevelData
         return str;
     }
 
-    private string SkillTypeArrayToString(SkillType[] itemTypeArray)
+    private string SkillTypeArrayToString(SkillType[] skillTypeArray)
     {
-        if (itemTypeArray == null || itemTypeArray.Length == 0)
+        if (skillTypeArray == null || skillTypeArray.Length == 0)
         {
             return null;
         }
-        string str = ((int)itemTypeArray[0]).ToString();
-        if (itemTypeArray.Length > 1)
+        string str = ((int)skillTypeArray[0]).ToString();
+        if (skillTypeArray.Length > 1)
         {
-            for (int i = 1; i < itemTypeArray.Length; i++)
+            for (int i = 1; i < skillTypeArray.Length; i++)
             {
-                str = str + "," + ((int)itemTypeArray[i]);
+                str = str + "," + ((int)skillTypeArray[i]);
             }
         }
         return str;
@@ -299,12 +299,12 @@ public class LevelData
             return null;
         }
         string[] strs = str.Split(new char[]{','});
-        SkillType[] itemTypeArray = new SkillType[strs.Length];
+        SkillType[] skillTypeArray = new SkillType[strs.Length];
         for (int i = 0; i < strs.Length; i++)
         {
-            itemTypeArray[i] =(SkillType)(int.Parse(strs[i]));
+            skillTypeArray[i] =(SkillType)(int.Parse(strs[i]));
         }
-        return itemTypeArray;
+        return skillTypeArray;
     }
     /// <summary>
     /// 解锁道具

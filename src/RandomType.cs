@@ -29,10 +29,10 @@ public class RandomType
         }
         float sum = 0f;
         // When every chance in the row is zero the range is still [0, 1], and no entry matches.
-        // When the total is below 1, num can land past the last bucket. In both cases pieceType
-        // keeps its previous value. Example: chances 0.2 and 0.3 give a total of 0.5 but num in
+        // When the total is below 1, roll can land past the last bucket. In both cases pieceType
+        // keeps its previous value. Example: chances 0.2 and 0.3 give a total of 0.5 but roll in
         // [0, 1], so about half the calls pick nothing.
-        float num = UnityEngine.Random.Range(0, Mathf.Max(total, 1));
+        float roll = UnityEngine.Random.Range(0, Mathf.Max(total, 1));
         for (int i = 0; i < skin.Count; i++)
         {
             if (levelData[skin[i]].ChanceOfRows[y] == 0)
@@ -41,7 +41,7 @@ public class RandomType
             }
             float leftNum = sum;
             sum += levelData[skin[i]].ChanceOfRows[y];
-            if (num >= leftNum && num < sum)
+            if (roll >= leftNum && roll < sum)
             {
                 pieceType = skin[i];
                 return;
@@ -82,9 +82,9 @@ public class RandomType
         }
 
         float sum = 0;
-        // Random.Range with floats includes the upper bound, so num can equal total and miss every
+        // Random.Range with floats includes the upper bound, so roll can equal total and miss every
         // bucket.
-        float num = UnityEngine.Random.Range(0, total);
+        float roll = UnityEngine.Random.Range(0, total);
         for (int i = 0; i < skin.Count; i++)
         {
             if (levelData[skin[i]].ChanceOfRows[y] == 0)
@@ -93,13 +93,13 @@ public class RandomType
             }
             float leftNum = sum;
             sum += levelData[skin[i]].ChanceOfRows[y];
-            if (num >= leftNum && num < sum)
+            if (roll >= leftNum && roll < sum)
             {
                 return i;
             }
         }
 
-        // Uniform fallback, used when no bucket matched (all chances zero, or num == total).
+        // Uniform fallback, used when no bucket matched (all chances zero, or roll == total).
         return UnityEngine.Random.Range(0, skin.Count);
     }
 
@@ -119,9 +119,9 @@ public class RandomType
         }
 
         float sum = 0;
-        // Example: seven weights of 0.1 give a total of 0.7; num = 0.25 falls in [0.2, 0.3) and
+        // Example: seven weights of 0.1 give a total of 0.7; roll = 0.25 falls in [0.2, 0.3) and
         // returns index 2.
-        float num = UnityEngine.Random.Range(0, total);
+        float roll = UnityEngine.Random.Range(0, total);
         for (int i = 0; i < random.Length; i++)
         {
             if (random[i] == 0)
@@ -130,7 +130,7 @@ public class RandomType
             }
             float leftNum = sum;
             sum += random[i];
-            if (num >= leftNum && num < sum)
+            if (roll >= leftNum && roll < sum)
             {
                 return i;
             }

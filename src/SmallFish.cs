@@ -41,8 +41,8 @@ public class SmallFish : props {
 	}
 
 	public void doPowerSignto(int[] pos){
-		float c = 0.1f;
-		int d = 100;
+		float delay = 0.1f;
+		int score = 100;
 		gm.EffectScript.doAnim(EffectType.Longjuanfeng, gm.board[pos[0],pos[1]].piece.position);
 		// The tapped piece matches its own slotNum, so it is gathered too. With a flight of 0.6s,
 		// a piece is destroyed at 0.1 + 0.6 = 0.7s.
@@ -51,7 +51,7 @@ public class SmallFish : props {
 				if(gm.board[i,j].isFilled && !gm.board[i,j].isFalling && !gm.board[i,j].piece.pd.isSpecial && gm.board[i,j].piece.slotNum == gm.board[pos[0],pos[1]].piece.slotNum){
 					float time = Random.Range(0.4f, 0.8f);
 					LeanTween.move(gm.board[i,j].piece.thisPiece,gm.board[pos[0],pos[1]].piece.position + Vector3.up * 0.1f, time);
-					StartCoroutine(gm.destroyInTime(i,j,c + time, d));
+					StartCoroutine(gm.destroyInTime(i,j,delay + time, score));
 				}
 			}
 		}
