@@ -108,50 +108,50 @@ public class LevelMap : MonoBehaviour {
     }
 
     private void CreatePillars(){
-        List<GameObject> list = new List<GameObject>();
-        list.Add(pillarBottom);
-        int num = 0;
+        List<GameObject> pillarList = new List<GameObject>();
+        pillarList.Add(pillarBottom);
+        int topIndex = 0;
         // Random loop pillars are added until only the last template's node count is still
         // missing; the last template then closes the column.
-        while (list.NodesCount() < levelsCount - pillarLoops[pillarLoops.Length - 1].GetComponent<LevelPillar>().NodesCount){
+        while (pillarList.NodesCount() < levelsCount - pillarLoops[pillarLoops.Length - 1].GetComponent<LevelPillar>().NodesCount){
             GameObject addPillar = Instantiate(pillarLoops.RandomOne()) as GameObject;
-            list.Add(addPillar);
+            pillarList.Add(addPillar);
             addPillar.transform.parent = containerPillars.transform;
-            addPillar.transform.position = list[num].LevelPillar().ContactPoint.position;
+            addPillar.transform.position = pillarList[topIndex].LevelPillar().ContactPoint.position;
             addPillar.transform.localScale = Vector3.one;
             // Each pillar's depth is raised by its order, so that higher pillars draw over the
             // ones below.
-            addPillar.GetComponent<UITexture>().depth += num + 1;
+            addPillar.GetComponent<UITexture>().depth += topIndex + 1;
             addPillar.SetActive(true);
-            num++;
+            topIndex++;
         }
 
         GameObject lastPiller = Instantiate(pillarLoops[pillarLoops.Length - 1]) as GameObject;
-        list.Add(lastPiller);
+        pillarList.Add(lastPiller);
         lastPiller.transform.parent = containerPillars.transform;
-        lastPiller.transform.position = list[num].LevelPillar().ContactPoint.position;
+        lastPiller.transform.position = pillarList[topIndex].LevelPillar().ContactPoint.position;
         lastPiller.transform.localScale = Vector3.one;
-        lastPiller.GetComponent<UITexture>().depth += num + 1;
+        lastPiller.GetComponent<UITexture>().depth += topIndex + 1;
         lastPiller.SetActive(true);
-        num++;
+        topIndex++;
 
         // One extra top pillar is added for visual padding only. It is left out of pillars, so it
         // gets no bubbles and does not count toward the collider height.
         GameObject addMore = Instantiate(pillarLoops[pillarLoops.Length - 1]) as GameObject;
         addMore.transform.parent = containerPillars.transform;
-        addMore.transform.position = list[num].LevelPillar().ContactPoint.position;
+        addMore.transform.position = pillarList[topIndex].LevelPillar().ContactPoint.position;
         addMore.transform.localScale = Vector3.one;
-        addMore.GetComponent<UITexture>().depth += num + 1;
+        addMore.GetComponent<UITexture>().depth += topIndex + 1;
         addMore.SetActive(true);
         
-        pillars = list.ToArray();
+        pillars = pillarList.ToArray();
     }
 
     private void CreateFLotages(){
         for (int i = 0; i < flotagesCount;i++){
             GameObject flotage = Instantiate(flotages.RandomOne()) as GameObject;
             flotage.transform.parent = containerFlotages.transform;
-            flotage.transform.localPosition = (Vector2)flotageBound.RandomPoint();
+            flotage.transform.localPosition = flotageBound.RandomPoint();
 
             float scaleValue = Random.Range(0.2f, 0.7f);
             flotage.transform.localScale = Vector3.one * scaleValue/2;
@@ -168,37 +168,37 @@ public class LevelMap : MonoBehaviour {
     }
 
     private void CreateBubbles(){
-        int num = 0;
-        List<GameObject> list = new List<GameObject>();
-        foreach (GameObject ip in pillars){
-            foreach (Transform t in ip.LevelPillar().Nodes){
+        int level = 0;
+        List<GameObject> bubbleList = new List<GameObject>();
+        foreach (GameObject pillar in pillars){
+            foreach (Transform t in pillar.LevelPillar().Nodes){
                 GameObject bubbleObj = Instantiate(levelBubble) as GameObject;
                 bubbleObj.transform.parent = containerBubbles.transform;
                 bubbleObj.transform.position = t.position;
                 bubbleObj.transform.localScale = Vector3.one;
                 LevelBubble lb = bubbleObj.GetComponent<LevelBubble>();
                 levelBubbles.Add(lb);
-                lb.Level = num;
+                lb.Level = level;
                 // With no saved stars for this level, an out-of-range index lands here and the
                 // bubble shows 0 stars.
                 try{
-                    lb.StarCount = UiMqnger.data.pointstars[num];
+                    lb.StarCount = UiMqnger.data.pointstars[level];
                 }
                 catch (System.Exception){
                     lb.StarCount = 0;
                 }
                 lb.ResetBubble();
-                list.Add(bubbleObj);
-                num++;
+                bubbleList.Add(bubbleObj);
+                level++;
                 // The pillars can hold more nodes than there are levels; the extra nodes get no
                 // bubble.
-                if (num == levelsCount)
+                if (level == levelsCount)
                     break;
             }
-            if (num == levelsCount)
+            if (level == levelsCount)
                 break;
         }
-        bubbles = list.ToArray();
+        bubbles = bubbleList.ToArray();
 
         locker.transform.localPosition = new Vector3(0, bubbles[bubbles.Length - 1].transform.localPosition.y + 64 - Screen.height / 2, 0);
         // The wave marks the first unplayed level, or the last bubble once every level has stars.
@@ -232,9 +232,9 @@ public class LevelMap : MonoBehaviour {
     /// screen edges, so moving bubbles do not pop at the border.
     /// </summary>
     private void UpdateBubblesVisiblity(){
-        foreach (GameObject ip in bubbles)
-            ip.SetActive(ip.transform.localPosition.y >= mainCamera.transform.localPosition.y - safeDistance
-                        && ip.transform.localPosition.y <= mainCamera.transform.localPosition.y + safeDistance + Screen.height);
+        foreach (GameObject bubble in bubbles)
+            bubble.SetActive(bubble.transform.localPosition.y >= mainCamera.transform.localPosition.y - safeDistance
+                        && bubble.transform.localPosition.y <= mainCamera.transform.localPosition.y + safeDistance + Screen.height);
     }
 
     IEnumerator MoveCameraToCurrent(){

@@ -197,24 +197,24 @@ public class RedHeart : MonoBehaviour
     void OnGetTimeSuccess(DateTime time)
     {
         TimeSpan ts = time - lastIncreaseTime;
-        double num = ts.TotalSeconds;
+        double elapsedSeconds = ts.TotalSeconds;
         if (count < maxCount)
         {
-            if (num >= (maxCount - count) * intervalOfIncrease)
+            if (elapsedSeconds >= (maxCount - count) * intervalOfIncrease)
             {
                 Count = maxCount;
                 lastIncreaseTime = time;
             }
             else
             {
-                int add = (int)(num / intervalOfIncrease);
+                int add = (int)(elapsedSeconds / intervalOfIncrease);
                 if (add > 0)
                 {
                     Count += add;
                     lastIncreaseTime = time;
                 }
 
-                redHeartTimer = intervalOfIncrease - (float)(num % intervalOfIncrease);
+                redHeartTimer = intervalOfIncrease - (float)(elapsedSeconds % intervalOfIncrease);
             }
         }
     }
