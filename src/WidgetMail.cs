@@ -59,14 +59,14 @@ public class WidgetMail : WidgetWindowBase {
 			// The saved list is reloaded first, so server mails merge into what is stored.
 			mails = Mails.Read();
 			
-			ArrayList arr = TableParams.DecodeFromString2ArrayList_noEncypt(o.ToString());
+			ArrayList receivedMails = TableParams.DecodeFromString2ArrayList_noEncypt(o.ToString());
 			
 			
-			if(arr != null && arr.Count > 0){
+			if(receivedMails != null && receivedMails.Count > 0){
 			
 			
 				
-				foreach (object item in arr) {
+				foreach (object item in receivedMails) {
 					
 					
 					Hashtable mail = item as Hashtable;
@@ -210,10 +210,10 @@ public class WidgetMail : WidgetWindowBase {
 		
 		mailCount.text = count.ToString();
 		
-		GameObject acha = mailCount.transform.parent.parent.gameObject;
+		GameObject mailButton = mailCount.transform.parent.parent.gameObject;
 		
-		if(!acha.activeSelf)
-			acha.SetActive(true);
+		if(!mailButton.activeSelf)
+			mailButton.SetActive(true);
 		
 		// The badge shows only with unread mail; its grandparent is activated first so the badge
 		// can appear.
