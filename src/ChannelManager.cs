@@ -29,8 +29,8 @@ public class ChannelManager : MonoBehaviour
     {
         // Only a result of 0 marks registration done. Convert.ToInt32 throws when o cannot be
         // converted.
-        int ii = Convert.ToInt32(o);//Convert.ToInt32(o)可以传出来类型异常主要取决于返回值是否能被ToInt32转换
-        if (ii == 0)
+        int resultCode = Convert.ToInt32(o);//Convert.ToInt32(o)可以传出来类型异常主要取决于返回值是否能被ToInt32转换
+        if (resultCode == 0)
         {
             hasReged = 1;
             PlayerPrefs.SetInt(HasRegedChannelKey, 1);

@@ -79,13 +79,13 @@ public class LevelDataDownloader : MonoBehaviour {
             }
             nowCount++;
             // The progress shown is nowCount/totalCount; for example, 3 of 12 shows "25%".
-            AsyncLoading.Instance.SetLabel("更新数据(" + ((float)nowCount / (float)totalCount * 100f).ToString("00") + "%)");
+            AsyncLoading.Instance.SetLabel("更新数据(" + ((float)nowCount / totalCount * 100f).ToString("00") + "%)");
             PersistentWrite(files[0], www.text);
             if(files.Length > 1){
-                string[] strGoon = new string[files.Length - 1];
-                for (int i = 0; i < strGoon.Length; i++)
-                    strGoon[i] = files[i + 1];
-                StartCoroutine(BeginToDownLoad(strGoon));
+                string[] remainingFiles = new string[files.Length - 1];
+                for (int i = 0; i < remainingFiles.Length; i++)
+                    remainingFiles[i] = files[i + 1];
+                StartCoroutine(BeginToDownLoad(remainingFiles));
             }
             else{
                 WWW wwwInfo = new WWW(downLoadPath + "LevelInfo.txt");

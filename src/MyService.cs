@@ -13,8 +13,7 @@ public class MyService : MonoBehaviour {
 			if(webService == null)
 			{
 				webService = new Service1();
-				string url = ServerUrl;
-				webService.Url = url + "/Service1.asmx";	
+				webService.Url = ServerUrl + "/Service1.asmx";	
 			}
 			if(myService == null)
 			{
@@ -128,9 +127,7 @@ public class MyService : MonoBehaviour {
 		para.Add("name", userName);
 		para.Add ("password", password);
 		
-		int result = webService.Register (para.Encode2String_Encrypt());
-
-		return result;
+		return webService.Register (para.Encode2String_Encrypt());
 	}
 	
 	public void RegisterAsyc(string userName, string password, delegate_callBack OnComplete, float timeout = 10){
@@ -367,22 +364,22 @@ public class MyService : MonoBehaviour {
 
 	
 	IEnumerator WaitForResult(int state){
-		IAsyncResult iasyRe = null;
+		IAsyncResult iAsyncResult = null;
 		try{
-			iasyRe =	AsyParaArray.Instance.IAsyncResult(state);
+			iAsyncResult =	AsyParaArray.Instance.IAsyncResult(state);
 		}catch(Exception ex){
 			print(ex);
 		}
 		float time = 0f;
 		object result = -1;
-		if(iasyRe != null)
+		if(iAsyncResult != null)
 		{
-		while (iasyRe.IsCompleted == false) {
+		while (iAsyncResult.IsCompleted == false) {
 			yield return 0;
 			time += Time.deltaTime;
 			if(time > AsyParaArray.Instance.Timeout(state)){
 				webService.CancelAsync(state);
-				result = (int)999;
+				result = 999;
 				break;
 			}
 		}
@@ -395,12 +392,12 @@ public class MyService : MonoBehaviour {
 				switch (fc) {
 					case FunctionCall.SubmitChannel:
 					{
-						result = webService.EndSubmitChannelInfo (iasyRe);
+						result = webService.EndSubmitChannelInfo (iAsyncResult);
 					}
 						break;
 					case FunctionCall.Register:
 					{
-						result = webService.EndRegister(iasyRe);
+						result = webService.EndRegister(iAsyncResult);
 						int id = (int)result;
 						if(id > 0)
 						{
@@ -412,27 +409,27 @@ public class MyService : MonoBehaviour {
 						break;
 					case FunctionCall.UseGiftCode:
 					{
-						result = webService.EndUseGiftCode(iasyRe);
+						result = webService.EndUseGiftCode(iAsyncResult);
 					}
 						break;
 					case FunctionCall.SubmitSuggestion:
 					{
-						result = webService.EndSubmitSuggestion(iasyRe);
+						result = webService.EndSubmitSuggestion(iAsyncResult);
 					}
 						break;
 					case FunctionCall.ReceiveMail:
 					{
-						result = webService.EndReceiveMail(iasyRe);
+						result = webService.EndReceiveMail(iAsyncResult);
 					}
 						break;
 					case FunctionCall.HasUsedMailIncrease:
 					{
-						webService.EndHasUsedMails(iasyRe);
+						webService.EndHasUsedMails(iAsyncResult);
 					}
 						break;
 					case FunctionCall.CheckVersion:
 					{
-						result = webService.EndCheckVersion(iasyRe);
+						result = webService.EndCheckVersion(iAsyncResult);
 					}
 						break;
 				}

@@ -74,8 +74,8 @@ public class Service1 : SoapHttpClientProtocol
 	[SoapDocumentMethod("http://webservice.valmetix.com/HelloWorld", RequestNamespace = "http://webservice.valmetix.com/", ResponseNamespace = "http://webservice.valmetix.com/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 	public string HelloWorld()
 	{
-		object[] array = Invoke("HelloWorld", new object[0]);
-		return (string)array[0];
+		object[] results = Invoke("HelloWorld", new object[0]);
+		return (string)results[0];
 	}
 
 	public IAsyncResult BeginHelloWorld(AsyncCallback callback, object asyncState)
@@ -85,8 +85,8 @@ public class Service1 : SoapHttpClientProtocol
 
 	public string EndHelloWorld(IAsyncResult asyncResult)
 	{
-		object[] array = EndInvoke(asyncResult);
-		return (string)array[0];
+		object[] results = EndInvoke(asyncResult);
+		return (string)results[0];
 	}
 
 	public void HelloWorldAsync()
@@ -115,8 +115,8 @@ public class Service1 : SoapHttpClientProtocol
 	[SoapDocumentMethod("http://webservice.valmetix.com/SubmitChannelInfo", RequestNamespace = "http://webservice.valmetix.com/", ResponseNamespace = "http://webservice.valmetix.com/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 	public int SubmitChannelInfo(string channelName, string deviceUniqueIdentifier)
 	{
-		object[] array = Invoke("SubmitChannelInfo", new object[2] { channelName, deviceUniqueIdentifier });
-		return (int)array[0];
+		object[] results = Invoke("SubmitChannelInfo", new object[2] { channelName, deviceUniqueIdentifier });
+		return (int)results[0];
 	}
 
 	public IAsyncResult BeginSubmitChannelInfo(string channelName, string deviceUniqueIdentifier, AsyncCallback callback, object asyncState)
@@ -126,8 +126,8 @@ public class Service1 : SoapHttpClientProtocol
 
 	public int EndSubmitChannelInfo(IAsyncResult asyncResult)
 	{
-		object[] array = EndInvoke(asyncResult);
-		return (int)array[0];
+		object[] results = EndInvoke(asyncResult);
+		return (int)results[0];
 	}
 
 	public void SubmitChannelInfoAsync(string channelName, string deviceUniqueIdentifier)
@@ -156,8 +156,8 @@ public class Service1 : SoapHttpClientProtocol
 	[SoapDocumentMethod("http://webservice.valmetix.com/CheckVersion", RequestNamespace = "http://webservice.valmetix.com/", ResponseNamespace = "http://webservice.valmetix.com/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 	public string CheckVersion(string platformName)
 	{
-		object[] array = Invoke("CheckVersion", new object[1] { platformName });
-		return (string)array[0];
+		object[] results = Invoke("CheckVersion", new object[1] { platformName });
+		return (string)results[0];
 	}
 
 	public IAsyncResult BeginCheckVersion(string platformName, AsyncCallback callback, object asyncState)
@@ -167,8 +167,8 @@ public class Service1 : SoapHttpClientProtocol
 
 	public string EndCheckVersion(IAsyncResult asyncResult)
 	{
-		object[] array = EndInvoke(asyncResult);
-		return (string)array[0];
+		object[] results = EndInvoke(asyncResult);
+		return (string)results[0];
 	}
 
 	public void CheckVersionAsync(string platformName)
@@ -236,8 +236,8 @@ public class Service1 : SoapHttpClientProtocol
 	[SoapDocumentMethod("http://webservice.valmetix.com/ReceiveMail", RequestNamespace = "http://webservice.valmetix.com/", ResponseNamespace = "http://webservice.valmetix.com/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 	public string ReceiveMail(int userID, string password, int limit)
 	{
-		object[] array = Invoke("ReceiveMail", new object[3] { userID, password, limit });
-		return (string)array[0];
+		object[] results = Invoke("ReceiveMail", new object[3] { userID, password, limit });
+		return (string)results[0];
 	}
 
 	public IAsyncResult BeginReceiveMail(int userID, string password, int limit, AsyncCallback callback, object asyncState)
@@ -247,8 +247,8 @@ public class Service1 : SoapHttpClientProtocol
 
 	public string EndReceiveMail(IAsyncResult asyncResult)
 	{
-		object[] array = EndInvoke(asyncResult);
-		return (string)array[0];
+		object[] results = EndInvoke(asyncResult);
+		return (string)results[0];
 	}
 
 	public void ReceiveMailAsync(int userID, string password, int limit)
@@ -277,8 +277,8 @@ public class Service1 : SoapHttpClientProtocol
 	[SoapDocumentMethod("http://webservice.valmetix.com/UseGiftCode", RequestNamespace = "http://webservice.valmetix.com/", ResponseNamespace = "http://webservice.valmetix.com/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 	public int UseGiftCode(string gameName, string codeNo, bool justCheck)
 	{
-		object[] array = Invoke("UseGiftCode", new object[3] { gameName, codeNo, justCheck });
-		return (int)array[0];
+		object[] results = Invoke("UseGiftCode", new object[3] { gameName, codeNo, justCheck });
+		return (int)results[0];
 	}
 
 	public IAsyncResult BeginUseGiftCode(string gameName, string codeNo, bool justCheck, AsyncCallback callback, object asyncState)
@@ -288,8 +288,8 @@ public class Service1 : SoapHttpClientProtocol
 
 	public int EndUseGiftCode(IAsyncResult asyncResult)
 	{
-		object[] array = EndInvoke(asyncResult);
-		return (int)array[0];
+		object[] results = EndInvoke(asyncResult);
+		return (int)results[0];
 	}
 
 	public void UseGiftCodeAsync(string gameName, string codeNo, bool justCheck)
@@ -318,8 +318,8 @@ public class Service1 : SoapHttpClientProtocol
 	[SoapDocumentMethod("http://webservice.valmetix.com/ShowTable", RequestNamespace = "http://webservice.valmetix.com/", ResponseNamespace = "http://webservice.valmetix.com/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 	public string ShowTable()
 	{
-		object[] array = Invoke("ShowTable", new object[0]);
-		return (string)array[0];
+		object[] results = Invoke("ShowTable", new object[0]);
+		return (string)results[0];
 	}
 
 	public IAsyncResult BeginShowTable(AsyncCallback callback, object asyncState)
@@ -329,8 +329,8 @@ public class Service1 : SoapHttpClientProtocol
 
 	public string EndShowTable(IAsyncResult asyncResult)
 	{
-		object[] array = EndInvoke(asyncResult);
-		return (string)array[0];
+		object[] results = EndInvoke(asyncResult);
+		return (string)results[0];
 	}
 
 	public void ShowTableAsync()
@@ -359,8 +359,8 @@ public class Service1 : SoapHttpClientProtocol
 	[SoapDocumentMethod("http://webservice.valmetix.com/SubmitSuggestion", RequestNamespace = "http://webservice.valmetix.com/", ResponseNamespace = "http://webservice.valmetix.com/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 	public int SubmitSuggestion(string strSource)
 	{
-		object[] array = Invoke("SubmitSuggestion", new object[1] { strSource });
-		return (int)array[0];
+		object[] results = Invoke("SubmitSuggestion", new object[1] { strSource });
+		return (int)results[0];
 	}
 
 	public IAsyncResult BeginSubmitSuggestion(string strSource, AsyncCallback callback, object asyncState)
@@ -370,8 +370,8 @@ public class Service1 : SoapHttpClientProtocol
 
 	public int EndSubmitSuggestion(IAsyncResult asyncResult)
 	{
-		object[] array = EndInvoke(asyncResult);
-		return (int)array[0];
+		object[] results = EndInvoke(asyncResult);
+		return (int)results[0];
 	}
 
 	public void SubmitSuggestionAsync(string strSource)
@@ -400,8 +400,8 @@ public class Service1 : SoapHttpClientProtocol
 	[SoapDocumentMethod("http://webservice.valmetix.com/Register", RequestNamespace = "http://webservice.valmetix.com/", ResponseNamespace = "http://webservice.valmetix.com/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 	public int Register(string str)
 	{
-		object[] array = Invoke("Register", new object[1] { str });
-		return (int)array[0];
+		object[] results = Invoke("Register", new object[1] { str });
+		return (int)results[0];
 	}
 
 	public IAsyncResult BeginRegister(string str, AsyncCallback callback, object asyncState)
@@ -411,8 +411,8 @@ public class Service1 : SoapHttpClientProtocol
 
 	public int EndRegister(IAsyncResult asyncResult)
 	{
-		object[] array = EndInvoke(asyncResult);
-		return (int)array[0];
+		object[] results = EndInvoke(asyncResult);
+		return (int)results[0];
 	}
 
 	public void RegisterAsync(string str)
@@ -441,8 +441,8 @@ public class Service1 : SoapHttpClientProtocol
 	[SoapDocumentMethod("http://webservice.valmetix.com/Login", RequestNamespace = "http://webservice.valmetix.com/", ResponseNamespace = "http://webservice.valmetix.com/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 	public string Login(string str)
 	{
-		object[] array = Invoke("Login", new object[1] { str });
-		return (string)array[0];
+		object[] results = Invoke("Login", new object[1] { str });
+		return (string)results[0];
 	}
 
 	public IAsyncResult BeginLogin(string str, AsyncCallback callback, object asyncState)
@@ -452,8 +452,8 @@ public class Service1 : SoapHttpClientProtocol
 
 	public string EndLogin(IAsyncResult asyncResult)
 	{
-		object[] array = EndInvoke(asyncResult);
-		return (string)array[0];
+		object[] results = EndInvoke(asyncResult);
+		return (string)results[0];
 	}
 
 	public void LoginAsync(string str)
@@ -482,8 +482,8 @@ public class Service1 : SoapHttpClientProtocol
 	[SoapDocumentMethod("http://webservice.valmetix.com/GetRank", RequestNamespace = "http://webservice.valmetix.com/", ResponseNamespace = "http://webservice.valmetix.com/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 	public string GetRank(string strSource)
 	{
-		object[] array = Invoke("GetRank", new object[1] { strSource });
-		return (string)array[0];
+		object[] results = Invoke("GetRank", new object[1] { strSource });
+		return (string)results[0];
 	}
 
 	public IAsyncResult BeginGetRank(string strSource, AsyncCallback callback, object asyncState)
@@ -493,8 +493,8 @@ public class Service1 : SoapHttpClientProtocol
 
 	public string EndGetRank(IAsyncResult asyncResult)
 	{
-		object[] array = EndInvoke(asyncResult);
-		return (string)array[0];
+		object[] results = EndInvoke(asyncResult);
+		return (string)results[0];
 	}
 
 	public void GetRankAsync(string strSource)
@@ -523,8 +523,8 @@ public class Service1 : SoapHttpClientProtocol
 	[SoapDocumentMethod("http://webservice.valmetix.com/UploadScore", RequestNamespace = "http://webservice.valmetix.com/", ResponseNamespace = "http://webservice.valmetix.com/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 	public int UploadScore(string strSource)
 	{
-		object[] array = Invoke("UploadScore", new object[1] { strSource });
-		return (int)array[0];
+		object[] results = Invoke("UploadScore", new object[1] { strSource });
+		return (int)results[0];
 	}
 
 	public IAsyncResult BeginUploadScore(string strSource, AsyncCallback callback, object asyncState)
@@ -534,8 +534,8 @@ public class Service1 : SoapHttpClientProtocol
 
 	public int EndUploadScore(IAsyncResult asyncResult)
 	{
-		object[] array = EndInvoke(asyncResult);
-		return (int)array[0];
+		object[] results = EndInvoke(asyncResult);
+		return (int)results[0];
 	}
 
 	public void UploadScoreAsync(string strSource)
@@ -564,8 +564,8 @@ public class Service1 : SoapHttpClientProtocol
 	[SoapDocumentMethod("http://webservice.valmetix.com/DoSdkLogin", RequestNamespace = "http://webservice.valmetix.com/", ResponseNamespace = "http://webservice.valmetix.com/", Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
 	public string DoSdkLogin(string strSource)
 	{
-		object[] array = Invoke("DoSdkLogin", new object[1] { strSource });
-		return (string)array[0];
+		object[] results = Invoke("DoSdkLogin", new object[1] { strSource });
+		return (string)results[0];
 	}
 
 	public IAsyncResult BeginDoSdkLogin(string strSource, AsyncCallback callback, object asyncState)
@@ -575,8 +575,8 @@ public class Service1 : SoapHttpClientProtocol
 
 	public string EndDoSdkLogin(IAsyncResult asyncResult)
 	{
-		object[] array = EndInvoke(asyncResult);
-		return (string)array[0];
+		object[] results = EndInvoke(asyncResult);
+		return (string)results[0];
 	}
 
 	public void DoSdkLoginAsync(string strSource)

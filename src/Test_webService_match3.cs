@@ -14,9 +14,9 @@ public class Test_webService_match3 : MonoBehaviour {
 	private string thirdPartSDK =string.Empty;
 	private string suggestion =string.Empty;
 
-	private void OnReceiveMail(object obj){
+	private void OnReceiveMail(object result){
 		
-		ArrayList tableList = ClientUse.TableParams.DecodeFromString2ArrayList_noEncypt(obj.ToString());
+		ArrayList tableList = ClientUse.TableParams.DecodeFromString2ArrayList_noEncypt(result.ToString());
 		
 			Hashtable table = (Hashtable)tableList[0];
 			Hashtable items = (Hashtable)table["items"];
@@ -25,15 +25,15 @@ public class Test_webService_match3 : MonoBehaviour {
 			print ("item1: " + item1 + " title: " + title);
 	}
 	
-	private void OnCheckGiftCode(object obj){
+	private void OnCheckGiftCode(object response){
 		
-		int result = (int)obj;
+		int result = (int)response;
 		print ("final result: " + result);
 		
 		GameObject cube = GameObject.CreatePrimitive (PrimitiveType.Cube);
 	}
 
-	private void OnRegisterAsy(object obj){
+	private void OnRegisterAsy(object result){
 		print("id: " + PlayerPrefs.GetString(MyService.USER_ID));
 		print("password: " + PlayerPrefs.GetString(MyService.USER_PASSWORD));
 	}
@@ -42,8 +42,7 @@ public class Test_webService_match3 : MonoBehaviour {
 		if(service == null)
 		{
 			service = new Service1();
-			string url = MyService.ServerUrl;
-			service.Url = url + "/Service1.asmx";
+			service.Url = MyService.ServerUrl + "/Service1.asmx";
 		}
 	}
 	
