@@ -122,9 +122,9 @@ public class AudioManager : MonoBehaviour
             }
             else
             {
-                AudioSource tempazzzz = tempPlayer;
+                AudioSource fadedIn = tempPlayer;
                 tempPlayer = musicPlayer;
-                musicPlayer = tempazzzz;
+                musicPlayer = fadedIn;
 
                 tempPlayer.Stop();
                 tempPlayer.clip = null;
@@ -279,6 +279,6 @@ public class AudioManager : MonoBehaviour
     {
         // Relies on enum order: MenuBackground and both BattleBackground values are 0 to 2, and
         // None (-1) also counts as music.
-        return (int)clip <= 2;
+        return (int)clip <= (int)GameClip.BattleBackground02;
     }
 }

@@ -13,8 +13,8 @@ public class ForceToResolution : MonoBehaviour
     {
 		// Height keeps the display ratio: a 1080x1920 display with maxWidth 540 gives a height of
 		// 960. maxWidth must be non-zero.
-		int nativeHeight = (int)(Screen.currentResolution.height / ((float)Screen.currentResolution.width / maxWidth));
-    	Screen.SetResolution(maxWidth, nativeHeight, true);
+		int height = (int)(Screen.currentResolution.height / ((float)Screen.currentResolution.width / maxWidth));
+    	Screen.SetResolution(maxWidth, height, true);
         // Multi-touch is disabled for the whole game here.
         Input.multiTouchEnabled=false;
     }
@@ -25,8 +25,8 @@ public class ForceToResolution : MonoBehaviour
 
     IEnumerator ForceResolution()
     {
-        int nativeHeight = (int)(Screen.currentResolution.height / ((float)Screen.currentResolution.width / maxWidth));
-        Screen.SetResolution(maxWidth, nativeHeight, true);
+        int height = (int)(Screen.currentResolution.height / ((float)Screen.currentResolution.width / maxWidth));
+        Screen.SetResolution(maxWidth, height, true);
 
         // Waits one frame so the new resolution takes effect before the main scene is loaded.
         yield return new WaitForEndOfFrame();

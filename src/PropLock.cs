@@ -21,7 +21,7 @@ public class PropLock : MonoBehaviour {
     {
         get
         {
-            return goPropsEnable[1].activeSelf;
+            return goPropsEnable[(int)ItemType.Bait].activeSelf;
         }
     }
 
@@ -29,7 +29,7 @@ public class PropLock : MonoBehaviour {
     {
         get
         {
-            return goPropsEnable[2].activeSelf;
+            return goPropsEnable[(int)ItemType.Timer].activeSelf;
         }
     }
 
@@ -44,9 +44,9 @@ public class PropLock : MonoBehaviour {
 	IEnumerator Start () {
 		yield return 0;
 
-        propUnlockLevel[0] = LevelData.GetUnLockLevel(ItemType.Hook);
-        propUnlockLevel[1] = LevelData.GetUnLockLevel(ItemType.Bait);
-        propUnlockLevel[2] = LevelData.GetUnLockLevel(ItemType.Timer);
+        propUnlockLevel[(int)ItemType.Hook] = LevelData.GetUnLockLevel(ItemType.Hook);
+        propUnlockLevel[(int)ItemType.Bait] = LevelData.GetUnLockLevel(ItemType.Bait);
+        propUnlockLevel[(int)ItemType.Timer] = LevelData.GetUnLockLevel(ItemType.Timer);
 
         ItemType[] allowItems = Auxfun.gm.levelData.AllowedItems;
 		for (int i = 0; i < goPropsEnable.Length; i++) {
@@ -58,7 +58,7 @@ public class PropLock : MonoBehaviour {
 				for (int j = 0; j < allowItems.Length; j++) {
 					// Button i matches ItemType.Hook + i, so both arrays must follow that enum
 					// order from Hook.
-					if(allowItems[j] == (ItemType)(ItemType.Hook + i)){
+					if(allowItems[j] == ItemType.Hook + i){
 						goPropsEnable[i].SetActive(true);
 						goPropsDisable[i].SetActive(false);
 						break;
@@ -70,11 +70,11 @@ public class PropLock : MonoBehaviour {
 		// This runs after the unlock loop, so the game mode hides slot 2 or slot 1 outright,
 		// whatever the level allows.
 		if (Auxfun.gm.levelData.GameMode == GameMode.Moves) {
-			goPropsEnable[2].SetActive(false);
-			goPropsDisable[2].SetActive(false);
+			goPropsEnable[(int)ItemType.Timer].SetActive(false);
+			goPropsDisable[(int)ItemType.Timer].SetActive(false);
 		}else if (Auxfun.gm.levelData.GameMode == GameMode.Time) {
-			goPropsEnable[1].SetActive(false);
-			goPropsDisable[1].SetActive(false);
+			goPropsEnable[(int)ItemType.Bait].SetActive(false);
+			goPropsDisable[(int)ItemType.Bait].SetActive(false);
 		}
 
 	}

@@ -76,10 +76,10 @@ public class SpecialResolutionFiter : MonoBehaviour
         }
     }
 
-    void FitTransform(Transform tf1, Transform tf2)
+    void FitTransform(Transform target, Transform source)
     {
-        tf1.localPosition = tf2.localPosition;
-        tf1.localScale = tf2.localScale;
+        target.localPosition = source.localPosition;
+        target.localScale = source.localScale;
     }
 
     bool IsResolutionClose(float widht, float height)
