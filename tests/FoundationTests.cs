@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityHost;
 using Xunit;
 
-/// <summary>The ground every job stands on: the game's components run frame by frame.</summary>
+/// <summary>The game's components run frame by frame.</summary>
 public class FoundationTests
 {
     [Fact]

@@ -155,7 +155,7 @@ public class MapTests : SceneTest
         Do("click " + Start + "/Skill0/Enable");
         Do("click " + Start + "/Start");
         Assert.True(Engine.RunUntil(() => Application.loadedLevelName == LevelBubble.sceneName, 2));
-        Assert.Equal(0, SkillSelect.ActivedSkill);
+        Assert.Equal((int)SkillType.FrostArrow, SkillSelect.ActivedSkill);
         Assert.Equal(0, CheckpointManger.curryPoint);
 
         foreach (int money in new[] { 5, 0 })

@@ -114,7 +114,7 @@ public class PropsTests : SceneTest
     [Fact]
     public void IceArrowClearsARowAndAColumnAndSmallFishOneColourEachForOneMagic()
     {
-        GameManager gm = Play(skill: 2);
+        GameManager gm = Play(skill: (int)SkillType.SlashDown);
         Assert.True(Active("Props/SlashDown"));
         Assert.False(Active("Props/FireArrow"));
         Do("click UI Root/Props/SlashDown");
@@ -127,7 +127,7 @@ public class PropsTests : SceneTest
         Assert.Equal(1, Auxfun.pm.magical);
         Assert.Equal("1", Text("Props/SlashDown/Num"));
 
-        gm = Play(skill: 1);
+        gm = Play(skill: (int)SkillType.FireArrow);
         Do("click UI Root/Props/FireArrow");
         int color = gm.board[4, 4].piece.slotNum;
         List<GamePiece> same = Pieces(gm, (x, y) => gm.board[x, y].piece.slotNum == color);
@@ -141,7 +141,7 @@ public class PropsTests : SceneTest
     [Fact]
     public void BigFishFiresOnEightLinkedCellsAndACellNotJoinedStartsTheChainAgain()
     {
-        GameManager gm = Play(skill: 0);
+        GameManager gm = Play(skill: (int)SkillType.FrostArrow);
         BigFish big = Engine.Find("UI Root/Props/FrostArrow").GetComponent<BigFish>();
         Do("click UI Root/Props/FrostArrow");
         Do("tap 0 7");
@@ -165,7 +165,7 @@ public class PropsTests : SceneTest
     [Fact]
     public void APropWithNoneLeftIsRefusedAndALockedOneShowsItsUnlockLevel()
     {
-        Play(level: 1, stock: "0,0,0,0", skill: 0);
+        Play(level: 1, stock: "0,0,0,0", skill: (int)SkillType.FrostArrow);
         Assert.True(Active("Props/BaitLocked"));
         Assert.False(Active("Props/Bait"));
         Do("click UI Root/Props/BaitLocked");
@@ -229,7 +229,7 @@ public class PropsTests : SceneTest
         Assert.False(CheckWin.Instance.isGameOver || gm.gamePause);
         Assert.False(Active("Props/Message"));
         Assert.Equal(0, UiMqnger.data.money);
-        Assert.Equal(bomb ? props : 0, UiMqnger.data.propsNum[moves ? 0 : 2]);
+        Assert.Equal(bomb ? props : 0, UiMqnger.data.propsNum[(int)(moves ? PropsName.daoju_yuer : PropsName.daoju_shijian)]);
         Settle(gm);
         Assert.True(gm.board.Cast<Board>().All(b => b.isFilled));
         Engine.Run(1);
