@@ -151,7 +151,7 @@ public class AudioManager : MonoBehaviour
             if (player.clip == this[clip])
                 return player;
         }
-        return Play(clip);;
+        return Play(clip);
     }
 
     public AudioSource PlayLoop(GameClip clip)
